@@ -1,0 +1,14 @@
+using ZenvaRen.Core.API;
+using ZenvaRen.Core.API.Converters;
+using ZenvaRen.Core.ViewModels.Description;
+using ZenvaRen.Core.ViewModels.FormControls;
+using ZenvaRen.Core.ViewModels.Helpers;
+using ZenvaRen.Core.ViewModels.Quotes;
+using JetBrains.Annotations;
+namespace ZenvaRen.Mobile.Pages.Quotes
+{
+    [UsedImplicitly]
+    public partial class QuotesHomePage : BaseAuthenticatedPage, IMainTabbedPage
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using CommunityToolkit.Maui.Extensions;
+using CommunityToolkit.Maui.Views;
+using ZenvaRen.Core.Models.Policies;
+using ZenvaRen.Core.ViewModels;
+using ZenvaRen.Core.ViewModels.Rewards;
+using ZenvaRen.Mobile.Models.Policies;
+using Microsoft.Maui.Controls;
+
+namespace ZenvaRen.Mobile.Pages.Rewards;
+
+public partial class RewardsListPage : BaseAuthenticatedPage, IMainTabbedPage
+{
+	/// <summary>
+	/// Markup only; the groups come from the RewardClaimGroups binding, so BindingContext must be
+	/// set before the page shows.
+	/// </summary>
+	public RewardsListPage()
+	{
+		// InitializeComponent must run first.
+		InitializeComponent();
+	}
+}

@@ -1,0 +1,6 @@
+namespace ZenvaRen.Mobile.Pages.Samples;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SampleIconsPage : ScrollingPage
+{
+}

@@ -1,0 +1,11 @@
+namespace ZenvaRen.Mobile.Pages.Samples;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SampleIconsPage : ScrollingPage
+{
+    public SampleIconsPage()
+    {
+        // Builds the page from its compiled XAML; nothing renders without it.
+        this.InitializeComponent();
+    }
+}

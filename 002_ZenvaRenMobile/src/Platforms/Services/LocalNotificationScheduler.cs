@@ -1,0 +1,38 @@
+using Android.App;
+using Android.Content;
+using Android.OS;
+using ZenvaRen.Core;
+using ZenvaRen.Core.Notifications;
+using ZenvaRen.Core.Services;
+using Newtonsoft.Json;
+
+namespace ZenvaRen.Mobile.Platforms.Services
+{
+    [Service(Exported = false)]
+    public class LocalNotificationScheduler : ILocalNotificationScheduler
+    {
+        /// <summary>
+        /// Request code 0 and the same target class mean a new schedule can replace a pending one
+        /// with a matching intent.
+        /// </summary>
+        public void ScheduleLocalNotification(TimeSpan delay, NotificationData notificationData, object notificationContent = null)
+        {
+            var intent = new Intent(global::Android.App.Application.Context, typeof(LocalNotificationPublisher));
+            intent.PutExtra(Strings.NotificationDataIntentKey, JsonConvert.SerializeObject(notificationData));
+
+            if (notificationContent != null)
+            {
+                intent.PutExtra(Strings.NotificationContentIntentKey, JsonConvert.SerializeObject(notificationContent));
+            }
+
+            PendingIntent pendingIntent = PendingIntent.GetBroadcast(global::Android.App.Application.Context, 0, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
+
+            // Elapsed-realtime time ignores wall-clock changes; a delay of 90 s sets the trigger
+            // at now plus 90000 ms. Wakeup fires the alarm even when the device is asleep.
+            long futureInMillis = SystemClock.ElapsedRealtime() + (long)delay.TotalMilliseconds;
+            var notificationManager = AlarmManager.FromContext(global::Android.App.Application.Context);
+            // Set is inexact, so the notification may arrive later than the delay.
+            notificationManager?.Set(AlarmType.ElapsedRealtimeWakeup, futureInMillis, pendingIntent);
+        }
+    }
+}
