@@ -73,7 +73,7 @@ public class MobileBFFApi : IMobileBFFApi, IDisposable
     {
         var queryString = RewardRequests.GetGiftByUid;
 
-        var request = new AuthorisedGraphQLHttpRequest(subscriptionKey, bearerToken, appVersion) { Query = queryString, Variables = new { giftUid }};
+        var request = new AuthorisedGraphQLHttpRequest(subscriptionKey, bearerToken, appVersion) { Query = queryString, Variables = new { uid = giftUid }};
 
         return await graphQLHttpClient.SendQueryAsync<GiftResponseType>(request);
     }

@@ -195,7 +195,7 @@ public class MobileBFFService : IMobileBFFService, IDisposable
                         var apiError = new ApiErrorResponse { Error = error.Message };
                         // Code is set only when the "code" extension is a non-empty string. Any
                         // other value leaves Code unset and keeps only the message.
-                        if (error.Extensions.TryGetValue("code", out var code) && code is string codeStr && !string.IsNullOrEmpty(codeStr))
+                        if (error.Extensions != null && error.Extensions.TryGetValue("code", out var code) && code is string codeStr && !string.IsNullOrEmpty(codeStr))
                         {
                             apiError.Code = codeStr;
                         }

@@ -63,7 +63,7 @@ namespace ZenvaRen.Api.SDK.QuickQuote
 					// Content when present, otherwise from the Refit error content.
 					if (instanceId == null)
 					{
-						responseError = requestResponse.Content != null ? JsonConvert.DeserializeObject<ApiErrorResponse>(requestResponse.Content) : JsonConvert.DeserializeObject<ApiErrorResponse>(requestResponse.Error.Content);
+						responseError = requestResponse.Content != null ? JsonConvert.DeserializeObject<ApiErrorResponse>(requestResponse.Content) : JsonConvert.DeserializeObject<ApiErrorResponse>((requestResponse.Error as ApiException)?.Content);
 					}
 					else
 					{
@@ -150,7 +150,7 @@ namespace ZenvaRen.Api.SDK.QuickQuote
 
 					if (instanceId == null)
 					{
-						responseError = requestResponse.Content != null ? JsonConvert.DeserializeObject<ApiErrorResponse>(requestResponse.Content) : JsonConvert.DeserializeObject<ApiErrorResponse>(requestResponse.Error.Content);
+						responseError = requestResponse.Content != null ? JsonConvert.DeserializeObject<ApiErrorResponse>(requestResponse.Content) : JsonConvert.DeserializeObject<ApiErrorResponse>((requestResponse.Error as ApiException)?.Content);
 					}
 					else
 					{
@@ -210,7 +210,7 @@ namespace ZenvaRen.Api.SDK.QuickQuote
 						}
 						else
 						{
-							err = JsonConvert.DeserializeObject<ApiErrorResponse>(response?.Error?.Content);
+							err = JsonConvert.DeserializeObject<ApiErrorResponse>((response?.Error as ApiException)?.Content);
 						}
 					}
 					else
@@ -223,7 +223,7 @@ namespace ZenvaRen.Api.SDK.QuickQuote
 						err = response?.Content == null ? (response?.Error == null ? new ApiErrorResponse
 						{
 							Error = "Unknown Error"
-						} : JsonConvert.DeserializeObject<ApiErrorResponse>(response?.Error?.Content)) : JsonConvert.DeserializeObject<ApiErrorResponse>(response?.Content);
+						} : JsonConvert.DeserializeObject<ApiErrorResponse>((response?.Error as ApiException)?.Content)) : JsonConvert.DeserializeObject<ApiErrorResponse>(response?.Content);
 					}
 
 					return new ApiResponse<HomeQuickQuoteApiResponse, ApiErrorResponse>()

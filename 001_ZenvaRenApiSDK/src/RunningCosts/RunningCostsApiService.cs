@@ -81,7 +81,7 @@ namespace ZenvaRen.Api.SDK.RunningCosts
                                 {
                                     ExceptionMessage = "Unknown Error",
                                 }
-                                : JsonConvert.DeserializeObject<ApiMultiErrorResponse>(apiResponse?.Error?.Content)
+                                : JsonConvert.DeserializeObject<ApiMultiErrorResponse>((apiResponse?.Error as ApiException)?.Content)
                             : JsonConvert.DeserializeObject<ApiMultiErrorResponse>(apiResponse?.Content);
                     }
 
@@ -146,7 +146,7 @@ namespace ZenvaRen.Api.SDK.RunningCosts
                                 {
                                     ExceptionMessage = "Unknown Error",
                                 }
-                                : JsonConvert.DeserializeObject<ApiMultiErrorResponse>(requestResponse?.Error?.Content)
+                                : JsonConvert.DeserializeObject<ApiMultiErrorResponse>((requestResponse?.Error as ApiException)?.Content)
                             : JsonConvert.DeserializeObject<ApiMultiErrorResponse>(requestResponse?.Content);
                     }
 
