@@ -1,0 +1,14 @@
+namespace ZenvaRen.Core.Models.QuickQuote;
+
+public enum QuoteTypes
+{
+    Motor,
+    Home
+}
+
+/// <summary>
+/// The user's motor, home and van quotes, gathered for the quick quote pages.
+/// </summary>
+public class QuoteResults
+{
+}

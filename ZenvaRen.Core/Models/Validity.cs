@@ -1,0 +1,11 @@
+namespace ZenvaRen.Core.Models;
+
+/// <summary>
+/// Whether a vehicle lookup found a valid vehicle.
+/// </summary>
+public enum Validity
+{
+    Unknown,
+    Valid,
+    Invalid
+}
