@@ -12,6 +12,7 @@ using ZenvaRen.Api.SDK.SantaCompetition;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Config;
 using ZenvaRen.Core.Services;
+using ZenvaRen.Core.Timer;
 
 namespace ZenvaRen.Core;
 
@@ -51,6 +52,7 @@ public class App
         builder.Register(c => new SantaCompetitionService(
                 Rest<ISantaCompetitionApi>(c, c.Resolve<ISantaCompetitionEndpointProvider>().BaseUrl)))
             .As<ISantaCompetitionService>().SingleInstance();
+        builder.RegisterType<ObservableTimerFactory>().As<IObservableTimerFactory>().SingleInstance();
 
         foreach (var registration in registrations)
         {

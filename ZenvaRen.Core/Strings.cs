@@ -4,7 +4,7 @@ namespace ZenvaRen.Core;
 /// The app's texts. Format strings keep their {n} placeholders; the intent and push-data keys must
 /// not change.
 /// </summary>
-public static class Strings
+public static partial class Strings
 {
     public const string Activate = "Activate";
     public const string ActivateRewardNo = "Not now";

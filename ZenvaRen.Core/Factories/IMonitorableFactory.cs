@@ -9,3 +9,11 @@ public interface IMonitorableFactory<TPayload, T>
     /// </summary>
     IMonitorable<T> GetOrCreate(TPayload payload);
 }
+
+/// <summary>
+/// As IMonitorableFactory&lt;TPayload, T&gt;, but payloads with the same TKey share an operation.
+/// </summary>
+public interface IMonitorableFactory<TPayload, TKey, T>
+{
+    IMonitorable<T> GetOrCreate(TPayload payload);
+}

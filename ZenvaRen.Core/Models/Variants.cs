@@ -27,35 +27,17 @@ public enum IconImageVariant
     Reminders,
     Stopwatch,
     ThumbUp,
-    White_750px_64
-}
-
-public enum SystemIconVariant
-{
-    Primary_Small,
-    White_Small,
-    Primary_Large,
-    White_Large,
-    Primary_Box_Small,
-    White_Box_Small,
-    White_Box_Medium,
-    Red_Box_Small,
-    Primary_Box_Large,
-    White_Box_Large,
-    Primary_Box_Extra_Large
-}
-
-public enum BaseIconShapeVariants
-{
-    Round,
-    Square
-}
-
-public enum BaseIconDirectionVariant
-{
-    Up,
-    Down,
-    Right
+    White_750px_64,
+    // Values the XAML sets as well.
+    Arrow,
+    Chevron,
+    Default,
+    Lock,
+    Notifications,
+    Thumb,
+    Tick,
+    Warning,
+    White
 }
 
 public enum ToolVariants
@@ -69,12 +51,4 @@ public enum ToolVariants
     Rewards,
     ChargingpointLocator,
     QuickQuotes
-}
-
-public enum ToolIconVariants
-{
-    Primary,
-    Black,
-    White,
-    ProductColour
 }

@@ -1,3 +1,4 @@
+using ZenvaRen.Api.SDK.VehicleDetails;
 using ZenvaRen.Core.Models.RunningCostsCalculator;
 
 namespace ZenvaRen.Core.Models;
@@ -8,6 +9,41 @@ namespace ZenvaRen.Core.Models;
 public class Vehicle
 {
     public string Registration { get; set; }
+
+    public string Make { get; set; }
+
+    public string Model { get; set; }
+
+    public string Colour { get; set; }
+
+    public string Fuel { get; set; }
+
+    public int? CO2Emissions { get; set; }
+
+    /// <summary>
+    /// Engine size in cc.
+    /// </summary>
+    public int? CylinderCapacity { get; set; }
+
+    public bool ExportMarker { get; set; }
+
+    public string WheelPlan { get; set; }
+
+    public DateTime? RegistrationDate { get; set; }
+
+    public DateTime? TaxDueDate { get; set; }
+
+    public DateTime? MotExpiryDate { get; set; }
+
+    /// <summary>
+    /// Declared off the road (Statutory Off Road Notification).
+    /// </summary>
+    public bool IsSorn { get; set; }
+
+    /// <summary>
+    /// The MOT tests, newest first.
+    /// </summary>
+    public List<Mot> MotData { get; set; }
 
     /// <summary>
     /// The vehicle category code from the tax record, e.g. "M1" for a car or "L3" for a motorcycle.

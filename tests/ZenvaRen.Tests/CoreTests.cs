@@ -119,6 +119,8 @@ public class AuthenticationDecoratorTests
         : IMonitorableFactory<Unit, UserProfileLookupResponse>, IMonitorable<UserProfileLookupResponse>
     {
         public IObservable<UserProfileLookupResponse> Result => result;
+        public IObservable<double> Progress => Observable.Never<double>();
+        public IObservable<string> Message => Observable.Never<string>();
         public IMonitorable<UserProfileLookupResponse> GetOrCreate(Unit payload) => this;
     }
 
@@ -175,6 +177,7 @@ public class AnalyticsServiceTests
     }
 }
 
+[Collection("Container.Current")]
 public class EndpointSettingTests(StandInServersFixture fixture) : IClassFixture<StandInServersFixture>
 {
     private class Version : IAppVersionProvider

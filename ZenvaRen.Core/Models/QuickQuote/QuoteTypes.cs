@@ -11,4 +11,9 @@ public enum QuoteTypes
 /// </summary>
 public class QuoteResults
 {
+    public int CarQuoteTotalResultsCount { get; set; }
+
+    public int HomeQuoteTotalResultsCount { get; set; }
+
+    public int VanQuoteTotalResultsCount { get; set; }
 }

@@ -1,3 +1,5 @@
+using ZenvaRen.Api.SDK.MobileBFF.Rewards;
+
 namespace ZenvaRen.Core.Models.Rewards;
 
 public enum MonthlyRewardStatus
@@ -17,4 +19,13 @@ public enum MonthlyRewardStatus
 /// </summary>
 public class RewardClaimsAndGifts
 {
+    public RewardClaim[] Claims { get; set; }
+
+    public Gift[] Gifts { get; set; }
+
+    public bool HasCurrentValidQuote { get; set; }
+
+    public bool HasPreviousValidQuote { get; set; }
+
+    public string RewardsLink { get; set; }
 }

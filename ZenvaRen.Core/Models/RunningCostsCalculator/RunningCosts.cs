@@ -5,6 +5,27 @@ namespace ZenvaRen.Core.Models.RunningCostsCalculator;
 /// </summary>
 public class RunningCosts
 {
+    public int AnnualMileage { get; set; }
+
+    public RunningCost Fuel { get; set; }
+
+    public RunningCost Mot { get; set; }
+
+    public RunningCost Tax { get; set; }
+
+    public RunningCost Service { get; set; }
+
+    /// <summary>
+    /// What the vehicle loses in value.
+    /// </summary>
+    public RunningCost DropInValue { get; set; }
+
+    public RunningCost Finance { get; set; }
+
+    /// <summary>
+    /// The amount the finance cost assumes is borrowed.
+    /// </summary>
+    public double EstimatedFinanceAmount { get; set; }
 }
 
 /// <summary>
@@ -19,6 +40,10 @@ public class RunningCostsIsSelectedStates
 /// </summary>
 public class RunningCost
 {
+    /// <summary>
+    /// A month.
+    /// </summary>
+    public double Cost { get; set; }
 }
 
 /// <summary>
@@ -33,4 +58,5 @@ public class InsuranceRunningCost : RunningCost
 /// </summary>
 public class RunningCostsAnnualMileageUpdateResult
 {
+    public RunningCosts RunningCosts { get; set; }
 }

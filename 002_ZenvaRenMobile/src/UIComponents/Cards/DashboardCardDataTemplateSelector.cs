@@ -18,7 +18,7 @@ namespace ZenvaRen.Mobile.UIComponents.Cards
             {
                 // A vehicle reminder that fails this test is not rejected here; it falls through
                 // to the general reminder checks below.
-                if (vehicleReminder.CheapestAnnualPrice.HasValue && vehicleReminder.Urgency != Core.Models.Urgency.Loading && vehicleReminder.Urgency != Core.Models.Urgency.CarExpired)
+                if (vehicleReminder.CheapestAnnualPrice.HasValue && vehicleReminder.Urgency != global::ZenvaRen.Core.Models.Urgency.Loading && vehicleReminder.Urgency != global::ZenvaRen.Core.Models.Urgency.CarExpired)
                 {
                     return ReminderTemplate;
                 }
@@ -28,7 +28,7 @@ namespace ZenvaRen.Mobile.UIComponents.Cards
             {
                 // Loading reminders get the placeholder card so the layout is reserved until their
                 // data arrives.
-                if (reminder.Urgency == Core.Models.Urgency.Loading)
+                if (reminder.Urgency == global::ZenvaRen.Core.Models.Urgency.Loading)
                 {
                     return SkeletonReminderTemplate;
                 }

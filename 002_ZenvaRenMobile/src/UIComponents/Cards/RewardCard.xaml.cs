@@ -26,7 +26,7 @@ public partial class RewardCard : ContentView
 	/// The type is registered as nullable, so the default is null rather than the enum's first
 	/// value, and bindings may clear it back to null.
 	/// </summary>
-	public static readonly BindableProperty CurrentMonthlyRewardStatusProperty = BindableProperty.Create(nameof(CurrentMonthlyRewardStatus), typeof(CurrentMonthlyRewardStatus?), typeof(RewardCard));
+	public static readonly BindableProperty CurrentMonthlyRewardStatusProperty = BindableProperty.Create(nameof(CurrentMonthlyRewardStatus), typeof(MonthlyRewardStatus?), typeof(RewardCard));
 	/// <summary>
 	/// Nullable as well, so a card with no date holds null instead of DateTime.MinValue.
 	/// </summary>

@@ -14,7 +14,6 @@ using ZenvaRen.Mobile.UIComponents.FormElements.Base;
 using ZenvaRen.Mobile.Views.Common;
 
 using Microsoft.Maui.Controls.Xaml;
-using MauiStyle = ZenvaRen.Mobile.MauiStyles.MauiStyle;
 using System.Collections;
 
 namespace ZenvaRen.Mobile.UIComponents.FormElements;

@@ -53,7 +53,7 @@ public partial class RadioButtonBox : ContentView
     public RadioButtonBox()
     {
         InitializeComponent();
-        keyboardService = Core.Container.Container.Current.Resolve<ZenvaRen.Core.Services.IKeyboardService>();
+        keyboardService = global::ZenvaRen.Core.Container.Container.Current.Resolve<ZenvaRen.Core.Services.IKeyboardService>();
     }
 
     protected override void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)

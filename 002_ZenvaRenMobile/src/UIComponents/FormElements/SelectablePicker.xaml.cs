@@ -1,7 +1,6 @@
 using ZenvaRen.Mobile.UIComponents.FormElements.Base;
 using ZenvaRen.Core.Validators;
 using System.Runtime.CompilerServices;
-using ZenvaRen.Mobile.UIComponents.Styles;
 using System.Collections.Generic;
 using System.Linq;
 using System.Collections;

@@ -7,7 +7,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace ZenvaRen.Mobile.UIComponents.Headers;
 
-[XamlFilePath("UIComponents\\Headers\\PageSection.xaml")]
 public partial class PageSection : ContentView
 {
 	/// <summary>

@@ -6,11 +6,6 @@ namespace ZenvaRen.Mobile.UIComponents.Icons;
 
 public partial class SystemIcon : BaseIcon
 {
-	public SystemIcon()
-	{
-		InitializeComponent();
-	}
-
 	private void InitializeComponent()
 	{
 		AddVariantTrigger(SystemIconVariant.Primary_Small, null, "MonoBlack", 14d, 14d);

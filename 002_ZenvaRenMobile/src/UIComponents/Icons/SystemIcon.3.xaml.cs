@@ -9,10 +9,6 @@ public partial class SystemIcon : BaseIcon
     // Property variables
     //
 
-    public SystemIconVariant IconVariant { get; set; }
-
-    public IconImageVariant ImageVariant { get; set; }
-
     //
     // Bindable Properties
     //

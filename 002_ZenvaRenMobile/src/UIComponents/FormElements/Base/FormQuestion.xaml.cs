@@ -1,5 +1,4 @@
 using ZenvaRen.Core.Validators;
-using ZenvaRen.Mobile.UIComponents.FormElements.FormInputs;
 using Microsoft.Maui.Controls;
 using System.Runtime.CompilerServices;
 

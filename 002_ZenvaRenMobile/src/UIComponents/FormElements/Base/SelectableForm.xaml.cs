@@ -9,7 +9,7 @@ using System.Globalization;
 
 namespace ZenvaRen.Mobile.UIComponents.FormElements.Base
 {
-    public partial class SelectableForm : ComposedFocusableElement
+    public abstract partial class SelectableForm : ComposedFocusableElement
     {
 
         /// <summary>

@@ -9,10 +9,10 @@ public partial class VehicleProductForm : BaseProductForm
 	/// this property's name, so keep both names matched.
 	/// </summary>
 	public static readonly BindableProperty VehicleProductBaseViewModelProperty =
-        BindableProperty.Create($"{nameof(VehicleProductBaseViewModel)}", typeof(Core.ViewModels.MyProducts.VehicleProductBaseViewModel), typeof(Mobile.UIComponents.FormElements.MyProducts.VehicleProductForm), null, BindingMode.TwoWay);
-    public Core.ViewModels.MyProducts.VehicleProductBaseViewModel VehicleProductBaseViewModel
+        BindableProperty.Create($"{nameof(VehicleProductBaseViewModel)}", typeof(global::ZenvaRen.Core.ViewModels.MyProducts.VehicleProductBaseViewModel), typeof(Mobile.UIComponents.FormElements.MyProducts.VehicleProductForm), null, BindingMode.TwoWay);
+    public global::ZenvaRen.Core.ViewModels.MyProducts.VehicleProductBaseViewModel VehicleProductBaseViewModel
     {
-        get => (Core.ViewModels.MyProducts.VehicleProductBaseViewModel)GetValue(VehicleProductBaseViewModelProperty);
+        get => (global::ZenvaRen.Core.ViewModels.MyProducts.VehicleProductBaseViewModel)GetValue(VehicleProductBaseViewModelProperty);
         set => SetValue(VehicleProductBaseViewModelProperty, value);
     }
 

@@ -1,5 +1,4 @@
 using ZenvaRen.Mobile.UIComponents.Brand;
-using ZenvaRen.Mobile.UIComponents.Icons.Providers;
 using System;
 using System.Globalization;
 

@@ -1,5 +1,4 @@
 using ZenvaRen.Core.Models;
-using ZenvaRen.Mobile.UIComponents.Icons.Providers;
 using System;
 using System.Globalization;
 
