@@ -75,7 +75,7 @@ public class Registration
         builder.RegisterType<RemoteConfigurationFeatureProvider>().As<IFeatureProvider>().SingleInstance();
         // Services
 
-        builder.RegisterType<AppLifecycleActivityService>().As<IAppLifecycleActivityService>().SingleInstance();
+        builder.RegisterType<AppLifecycleActivityService>().AsSelf().As<IAppLifecycleActivityService>().SingleInstance();
         
         builder.RegisterType<CarFinanceQuestionViewModel>().SingleInstance();
         builder.RegisterType<SplashScreenViewModel>().SingleInstance();
@@ -270,7 +270,7 @@ public class Registration
         // registration breaks them when they are first resolved, not at build time.
         builder.RegisterType<AppConfigTextFileService>().Named<ITextFileService>("AppConfigTextFileService").SingleInstance();
 
-        builder.RegisterType<NotificationService>().As<INotificationTopicProvider>().As<INotificationHandler>().SingleInstance();
+        builder.RegisterType<NotificationService>().AsSelf().As<INotificationTopicProvider>().As<INotificationHandler>().SingleInstance();
 
         builder.RegisterType<NotificationSyncService>().SingleInstance();
 
@@ -443,7 +443,7 @@ public class Registration
         builder.RegisterType<VehicleResearcherPageFactory>()
             .As<IFactory<Page, Vehicle>>();
         builder.RegisterType<RewardClaimGroupViewModelFactory>()
-            .As<IFactory<RewardClaimValidityGroupViewModel, IEnumerable<RewardClaim>>>();
+            .As<IFactory<RewardClaimGroupViewModel, IEnumerable<RewardClaim>>>();
         builder.RegisterType<RewardClaimViewModelFactory>()
             .As<IFactory<RewardClaimViewModel, IRewardClaim>>();
         builder.RegisterType<MonthlyRewardViewModelFactory>()

@@ -29,7 +29,7 @@ public class IndicativePriceMonitorableOperation
         {
             var reply = await QuickQuotePolling.Service.GetIndicativePrice(request);
             return reply.Error == null
-                ? new IndicativePriceQuote { Request = request, Response = reply.Response }
+                ? new IndicativePriceQuote { Request = request, Result = reply.Response }
                 : throw Replies.Failure(request, reply.Error);
         }
     }

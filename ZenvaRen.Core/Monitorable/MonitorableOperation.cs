@@ -75,7 +75,7 @@ internal static class Replies
     /// <summary>
     /// The reply's response, or its error as an exception.
     /// </summary>
-    public static async Task<TResponse> Reply<TRequest, TResponse>(IObservable<ApiResponse<TResponse, ApiMultiErrorResponse>> call, TRequest request)
+    public static async Task<TResponse> Unwrap<TRequest, TResponse>(IObservable<ApiResponse<TResponse, ApiMultiErrorResponse>> call, TRequest request)
     {
         var reply = await call;
         return reply.Error == null ? reply.Response : throw Failure(request, reply.Error);

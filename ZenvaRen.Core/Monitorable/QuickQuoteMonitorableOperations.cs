@@ -19,12 +19,12 @@ internal static class QuickQuotePolling
     /// </summary>
     public const int MaxPolls = 120;
 
-    internal static IQuickQuoteService Service => Container.Container.Current.Resolve<IQuickQuoteService>();
+    public static IQuickQuoteService Service => Container.Container.Current.Resolve<IQuickQuoteService>();
 
     /// <summary>
     /// The instance id of the started request.
     /// </summary>
-    internal static async Task<string> Start<TRequest>(IObservable<ApiResponse<QuoteRequestResponse, ApiErrorResponse>> call, TRequest request)
+    public static async Task<string> Start<TRequest>(IObservable<ApiResponse<QuoteRequestResponse, ApiErrorResponse>> call, TRequest request)
     {
         var reply = await call;
         if (reply.Error != null)
@@ -37,7 +37,7 @@ internal static class QuickQuotePolling
     /// <summary>
     /// Polls until the status call gives a response; an empty reply means "still processing".
     /// </summary>
-    internal static async Task<TResponse> Poll<TRequest, TResponse>(Func<IObservable<ApiResponse<TResponse, ApiErrorResponse>>> status,
+    public static async Task<TResponse> Poll<TRequest, TResponse>(Func<IObservable<ApiResponse<TResponse, ApiErrorResponse>>> status,
         TRequest request, Action<int> reportStep)
     {
         for (var poll = 1; poll <= MaxPolls; poll++)
@@ -60,7 +60,7 @@ internal static class QuickQuotePolling
     /// <summary>
     /// With the test mode on, a lone quote is repeated so the three places are filled.
     /// </summary>
-    internal static T[] TopThree<T>(IEnumerable<T> quotes, Func<T, double> premium, bool fillTestModeForSingleQuote)
+    public static T[] TopThree<T>(IEnumerable<T> quotes, Func<T, double> premium, bool fillTestModeForSingleQuote)
     {
         var topThree = (quotes ?? []).OrderBy(premium).Take(3).ToArray();
         return fillTestModeForSingleQuote && topThree.Length == 1 ? [topThree[0], topThree[0], topThree[0]] : topThree;

@@ -46,7 +46,7 @@ public class RunningCostsMonitorableOperation : MonitorableOperation<RunningCost
     {
         var service = Container.Container.Current.Resolve<IRunningCostsService>();
         var registration = payload.VehicleRegistration;
-        var started = await Replies.Reply(service.GetRunningCosts(new RunningCostsApiRequest
+        var started = await Replies.Unwrap(service.GetRunningCosts(new RunningCostsApiRequest
         {
             Registration = registration,
             AnnualMileage = payload.AnnualMileage
@@ -55,7 +55,7 @@ public class RunningCostsMonitorableOperation : MonitorableOperation<RunningCost
         {
             await Task.Delay(TimeSpan.FromSeconds(started.RetryAfter));
             ReportStep(poll);
-            if (await Replies.Reply(service.GetRunningCostsRequestStatus(started.InstanceId), registration) is { } result)
+            if (await Replies.Unwrap(service.GetRunningCostsRequestStatus(started.InstanceId), registration) is { } result)
             {
                 var costs = result.RunningCostApiResultValue;
                 return new RunningCosts

@@ -27,7 +27,7 @@ public class VehicleDetailsMonitorableOperation : MonitorableOperation<Vehicle>
 
     protected override async Task<Vehicle> Run()
     {
-        var reply = await Replies.Reply(mobileBFFService.GetVehicleTaxAndMotInformation(registration), registration);
+        var reply = await Replies.Unwrap(mobileBFFService.GetVehicleTaxAndMotInformation(registration), registration);
         if (reply?.VehicleTax is not { } tax)
         {
             throw new VehicleRegistrationException<string>();

@@ -1,5 +1,6 @@
 using System.Reactive;
 using System.Reactive.Subjects;
+using ZenvaRen.Api.SDK.IndicativePrice;
 using ZenvaRen.Core.Factories;
 using ZenvaRen.Core.Models;
 
@@ -166,7 +167,7 @@ public interface IIndicativePriceQuoteRepository
     /// <summary>
     /// A recent quote for the same request, or null.
     /// </summary>
-    IndicativePriceQuote Get(Api.SDK.IndicativePrice.IndicativePriceApiRequest request);
+    IndicativePriceQuote Get(IndicativePriceApiRequest request);
 }
 
 /// <summary>

@@ -23,7 +23,7 @@ public class BaseAuthenticationPageViewModel : NavigationalBaseViewModel
     public BaseAuthenticationPageViewModel(IAuthenticationService authenticationService)
     {
         AuthenticationService = authenticationService;
-        LoginCommand = new NamedCommand(Strings.RewardsPageLogin, async _ => await SignIn());
+        LoginCommand = new NamedCommand(Strings.SignIn, async _ => await SignIn());
         // Accounts are created on the sign-in server's own pages.
         CreateAccountCommand = new NamedCommand(Strings.CreateAccount, async _ => await SignIn());
         CloseCommand = new BaseCommand(_ => shouldClose.OnNext(Unit.Default));

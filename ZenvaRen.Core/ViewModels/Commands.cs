@@ -137,8 +137,3 @@ public class ReactiveCommand : ICommand, IObservable<Unit>
 
     public IDisposable Subscribe(IObserver<Unit> observer) => executed.Subscribe(observer);
 }
-
-public static class CommandExtensions
-{
-    public static ReactiveCommand ToReactiveCommand(this ICommand command) => new(command);
-}

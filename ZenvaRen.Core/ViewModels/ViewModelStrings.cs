@@ -5,7 +5,10 @@ namespace ZenvaRen.Core;
 /// </summary>
 public static partial class Strings
 {
+    public const string SignIn = "Sign in";
     public const string CreateAccount = "Create an account";
+    public const string Yes = "Yes";
+    public const string No = "No";
     public const string PrivacyPolicy = "Privacy policy";
     public const string Faqs = "Questions and answers";
     public const string UpdateApp = "Update the app";
@@ -40,6 +43,24 @@ public static partial class Strings
     public const string CopyrightMessage = "© {0} Weldaren";
     public const string AppVersion = "Version {0}";
     public const string MyAccount = "Your account";
+    public const string Back = "Back";
+    public const string Next = "Next";
+    public const string OnboardingReminders = "All your renewal dates in one place";
+    public const string OnboardingQuotes = "Quick quotes from the details you already gave us";
+    public const string OnboardingNotifications = "Get reminded before things renew";
+    public const string OnboardingGetStarted = "Let's get started";
+    public const string YesPlease = "Yes please";
+    public const string QuotePendingState = "Pending";
+    public const string QuotePricedState = "Priced";
+    public const string NoThanks = "No thanks";
+    public const string MotQuestionTitle = "Want a reminder before the MOT is due?";
+    public const string MotQuestionText = "We'll use the MOT date of {0}.";
+    public const string AutoRenewalQuestionTitle = "Does your insurance renew by itself?";
+    public const string AutoRenewalQuestionText = "Renewing without comparing often costs more. We can remind you before it renews.";
+    public const string CarFinanceRequestedTitle = "Your finance quote is on its way";
+    public const string CarFinanceRequestedText = "We'll send it to you in a notification.";
+    public const string CarFinanceReadyMessage = "Your finance quote for {0} is ready.";
+    public const string FinanceQuoteUnavailable = "We couldn't get a finance quote for this vehicle.";
     public const string WelcomeName = "Hi {0}";
     public const string ToolsVehicleCheck = "Vehicle check";
     public const string ToolsVehicleCheckDescription = "See a vehicle's MOT history, tax and running costs.";

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Controls.Xaml;
 
 namespace ZenvaRen.Mobile.Converters
 {
@@ -13,6 +14,7 @@ namespace ZenvaRen.Mobile.Converters
     /// True when the number compares to ComparisonNumber as ComparisonType says, e.g. a form step
     /// IsEqualTo 2. Usable inline as a markup extension.
     /// </summary>
+    [AcceptEmptyServiceProvider]
     public class NumericComparisonToBoolConverter : IValueConverter, IMarkupExtension
     {
         public int ComparisonNumber { get; set; }

@@ -5,8 +5,6 @@ using Microsoft.Maui.Controls;
 using ZenvaRen.Core.ViewModels.Tools;
 using ZenvaRen.Mobile.Themes;
 using ZenvaRen.Mobile.UIComponents.Cards;
-using ZenvaRen.Core.ViewModels.Authenitication;
-using ZenvaRen.Core.ViewModels.UserSetups;
 using ZenvaRen.MobileMaui.Mobile.ViewModels.AccountTypeViewModel;
 
 namespace ZenvaRen.Mobile.Pages

@@ -13,7 +13,6 @@ using ZenvaRen.Core.Security;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.ErrorPages;
-using ZenvaRen.Core.ViewModels.Plans;
 using ZenvaRen.Mobile.Extensions;
 using ZenvaRen.Mobile.Pages.ErrorPages;
 using Microsoft.Maui.Controls;

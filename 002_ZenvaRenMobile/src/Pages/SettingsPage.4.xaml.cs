@@ -6,7 +6,6 @@ using ZenvaRen.Core;
 using ZenvaRen.Core.Data.Messages;
 using ZenvaRen.Core.DataStore;
 using ZenvaRen.Core.Interfaces;
-using ZenvaRen.Core.ViewModels.Auth;
 using ZenvaRen.Core.ViewModels.Settings;
 using ZenvaRen.Mobile.Core;
 using ZenvaRen.Mobile.Dialogs;

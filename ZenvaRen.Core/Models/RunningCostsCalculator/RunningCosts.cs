@@ -33,6 +33,17 @@ public class RunningCosts
 /// </summary>
 public class RunningCostsIsSelectedStates
 {
+    public bool Fuel { get; set; } = true;
+
+    public bool Mot { get; set; } = true;
+
+    public bool Tax { get; set; } = true;
+
+    public bool Service { get; set; } = true;
+
+    public bool DropInValue { get; set; } = true;
+
+    public bool Finance { get; set; } = true;
 }
 
 /// <summary>

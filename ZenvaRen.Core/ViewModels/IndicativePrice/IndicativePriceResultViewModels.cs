@@ -3,10 +3,9 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Windows.Input;
-using ZenvaRen.Api.SDK.CarFinance;
-using ZenvaRen.Api.SDK.QuickQuote;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Core.Models.Policies;
+using ZenvaRen.Core.ViewModels.Polling;
 using ZenvaRen.Core.ViewModels.QuickQuote;
 using ZenvaRen.Core.ViewModels.Quotes;
 
@@ -79,93 +78,52 @@ public class IndicativePriceResultViewModel : ModalPageViewModel
 }
 
 /// <summary>
-/// Gets a car finance quote for a vehicle: the vehicle's value is looked up, then priced with the
-/// representative finance example.
+/// Offers a car finance quote for the vehicle priced, as the finance question of the quote pages
+/// does: a yes values the vehicle and prices the finance, and the quote arrives as a notification.
 /// </summary>
 public class IndicativePriceGetCarFinanceQuotePageViewModel : BaseViewModel
 {
-    /// <summary>
-    /// The representative example the finance quote uses: 48 monthly payments in arrears after a
-    /// 10% deposit, at 9.9% APR.
-    /// </summary>
-    private const int Term = 48;
-    private const double DepositShare = 0.1;
-    private const double RepresentativeApr = 9.9;
-
-    private readonly IQuickQuoteService quickQuoteService;
-    private readonly ICarFinanceService carFinanceService;
+    private readonly CarFinanceQuestionViewModel carFinanceQuestion;
     private readonly Subject<Unit> shouldClose = new();
-    private readonly NamedCommand closeCommand;
-    private string registration;
-    private string message;
-    private NamedCommand primaryCommand;
-    private NamedCommand secondaryCommand;
 
-    public IndicativePriceGetCarFinanceQuotePageViewModel(IQuickQuoteService quickQuoteService, ICarFinanceService carFinanceService)
+    public IndicativePriceGetCarFinanceQuotePageViewModel(CarFinanceQuestionViewModel carFinanceQuestion)
     {
-        this.quickQuoteService = quickQuoteService;
-        this.carFinanceService = carFinanceService;
-        closeCommand = new NamedCommand(Strings.Close, _ => shouldClose.OnNext(Unit.Default));
-        PrimaryCommand = new NamedCommand(Strings.GetMyFinanceQuote, async _ => await GetQuote());
-        SecondaryCommand = new NamedCommand(Strings.NotNow, _ => shouldClose.OnNext(Unit.Default));
+        this.carFinanceQuestion = carFinanceQuestion;
+        carFinanceQuestion.PropertyChanged += (_, args) =>
+        {
+            switch (args.PropertyName)
+            {
+                case nameof(CarFinanceQuestionViewModel.Text):
+                    OnPropertyChanged(nameof(Message));
+                    break;
+                case nameof(CarFinanceQuestionViewModel.HasRequestedFinanceQuote):
+                    OnPropertyChanged(nameof(PrimaryCommand));
+                    OnPropertyChanged(nameof(SecondaryCommand));
+                    break;
+            }
+        };
+        var close = new BaseCommand(_ => shouldClose.OnNext(Unit.Default));
+        NotNowCommand = new NamedCommand(Strings.NotNow, close.Execute);
+        CloseCommand = new NamedCommand(Strings.Close, close.Execute);
     }
 
     public string Registration
     {
-        set
-        {
-            registration = value;
-            Message = string.Format(Strings.GetFinanceQuoteFor, value);
-        }
+        set => carFinanceQuestion.Prepare(new PollingQuestionParameters(PolicyType.Car, value));
     }
 
-    public string Message
-    {
-        get => message;
-        private set => SetProperty(ref message, value);
-    }
+    public string Message => carFinanceQuestion.Text;
 
     /// <summary>
-    /// Null hides the button.
+    /// Asks for the quote; hidden (null) once asked.
     /// </summary>
-    public NamedCommand PrimaryCommand
-    {
-        get => primaryCommand;
-        private set => SetProperty(ref primaryCommand, value);
-    }
+    public NamedCommand PrimaryCommand => carFinanceQuestion.HasRequestedFinanceQuote ? null : carFinanceQuestion.PrimaryCommand;
 
-    /// <summary>
-    /// Null hides the button.
-    /// </summary>
-    public NamedCommand SecondaryCommand
-    {
-        get => secondaryCommand;
-        private set => SetProperty(ref secondaryCommand, value);
-    }
+    public NamedCommand SecondaryCommand => carFinanceQuestion.HasRequestedFinanceQuote ? CloseCommand : NotNowCommand;
 
     public IObservable<Unit> ShouldClose => shouldClose;
 
-    private async Task GetQuote()
-    {
-        PrimaryCommand = null;
-        SecondaryCommand = null;
-        try
-        {
-            var value = await quickQuoteService.GetVehicleValue(registration);
-            var carValue = (int)(value.Response?.VehicleValue ?? 0);
-            var deposit = (int)(carValue * DepositShare);
-            var finance = await carFinanceService.GetCarFinanceQuote(new CarFinanceApiRequest
-            {
-                CarValue = carValue, Term = Term, Deposit = deposit, Apr = RepresentativeApr
-            });
-            Message = finance.Response == null || !string.IsNullOrEmpty(finance.Response.ErrorMessage)
-                ? Strings.FinanceQuoteFailed
-                : string.Format(Strings.FinanceQuoteMonthly, finance.Response.MonthlyTotalRepayment, Term, deposit, RepresentativeApr);
-        }
-        catch (Exception)
-        {
-            Message = Strings.FinanceQuoteFailed;
-        }
-        PrimaryCommand = closeCommand;
-    }
+    private NamedCommand NotNowCommand { get; }
+
+    private NamedCommand CloseCommand { get; }
 }

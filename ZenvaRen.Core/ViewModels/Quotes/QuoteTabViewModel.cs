@@ -93,7 +93,8 @@ public class QuoteTabViewModel : BaseViewModel
     public BaseCommand RefreshCommand { get; }
 
     /// <summary>
-    /// Car and home quotes can be quick-quoted while the user's quota lasts.
+    /// A quick quote prices the user's last car or home quote again, so it is offered on those
+    /// tabs once they have a quote.
     /// </summary>
     public bool CanGetQuickQuote
     {
@@ -244,7 +245,7 @@ internal abstract class QuotePages
             Activities = (result.Activities ?? Array.Empty<TActivity>()).Cast<IQuoteActivity>().ToArray(),
             TotalResults = result.TotalResults,
             EndCursor = result.PageInfo?.EndCursor,
-            CanGetQuickQuote = quickQuotes && result.CanGetQuickQuote
+            CanGetQuickQuote = quickQuotes && result.Activities?.Length > 0
         };
     }
 }

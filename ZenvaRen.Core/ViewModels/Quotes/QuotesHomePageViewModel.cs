@@ -34,10 +34,11 @@ public class QuotesHomePageViewModel : BaseAuthenticationPageViewModel
             ContainerOf.Current.Resolve<IFactory<QuoteCardViewModel, QuoteCardViewModelParameters>>(),
             Pages<int, MotorMultiQuoteResponse, MotorActivity>((skip, _) => skip, true),
             Pages<int, HomeMultiQuoteResponse, HomeActivity>((skip, _) => skip, true),
-            Pages<string, VanMultiQuoteResponse, VanActivity>((_, after) => after, false),
-            Pages<string, TravelMultiQuoteResponse, TravelActivity>((_, after) => after, false),
-            Pages<string, PetMultiQuoteResponse, PetActivity>((_, after) => after, false),
-            Pages<string, MotorbikeMultiQuoteResponse, MotorbikeActivity>((_, after) => after, false))
+            // Cursor-paged lists start from an empty cursor: the factories key operations by payload.
+            Pages<string, VanMultiQuoteResponse, VanActivity>((_, after) => after ?? string.Empty, false),
+            Pages<string, TravelMultiQuoteResponse, TravelActivity>((_, after) => after ?? string.Empty, false),
+            Pages<string, PetMultiQuoteResponse, PetActivity>((_, after) => after ?? string.Empty, false),
+            Pages<string, MotorbikeMultiQuoteResponse, MotorbikeActivity>((_, after) => after ?? string.Empty, false))
     {
     }
 

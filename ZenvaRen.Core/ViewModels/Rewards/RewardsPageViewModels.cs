@@ -7,7 +7,9 @@ using ZenvaRen.Api.SDK.MobileBFF.Rewards;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Factories;
 using ZenvaRen.Core.Models;
+using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.Models.Rewards;
+using ZenvaRen.Core.Services;
 using ZenvaRen.Core.Services.Repositories;
 
 namespace ZenvaRen.Core.ViewModels.Rewards;
@@ -262,4 +264,44 @@ public class RewardsListPageViewModel : BaseAuthenticationPageViewModel
             .Select(rewardClaimGroupViewModelFactory.Create)
             .OrderBy(group => group.RewardClaims.All(claim => claim.IsExpired))
             .ToList();
+}
+
+/// <summary>
+/// The signed-out rewards tab: what rewards are, signing in, and the rewards web page. Users with
+/// a motorbike product see the motorbike rewards.
+/// </summary>
+public class RewardsPageViewModel : BaseAuthenticationPageViewModel
+{
+    private static readonly WebAboutItem RewardsWebpage = new()
+    {
+        Title = Strings.MoreOnOurRewards, Url = "https://comparesite.example/rewards", Copyright = string.Empty
+    };
+
+    private readonly IRepository<Policy> policyRepository;
+    private readonly Subject<WebAboutItem> shouldOpenRewardsWebpage = new();
+    private bool motorbikeRewardsEnabled;
+
+    public RewardsPageViewModel(IAuthenticationService authenticationService, IRepository<Policy> policyRepository)
+        : base(authenticationService)
+    {
+        this.policyRepository = policyRepository;
+        OpenRewardsWebpageCommand = new BaseCommand(_ => shouldOpenRewardsWebpage.OnNext(RewardsWebpage));
+    }
+
+    public bool MotorbikeRewardsEnabled
+    {
+        get => motorbikeRewardsEnabled;
+        private set => SetProperty(ref motorbikeRewardsEnabled, value);
+    }
+
+    public ICommand OpenRewardsWebpageCommand { get; }
+
+    public IObservable<WebAboutItem> ShouldOpenRewardsWebpage => shouldOpenRewardsWebpage;
+
+    protected override void OnActivated(CompositeDisposable disposables)
+    {
+        base.OnActivated(disposables);
+        disposables.Add(policyRepository.GetAllObservable().Subscribe(policies =>
+            MotorbikeRewardsEnabled = policies.Any(policy => policy.PolicyType is PolicyType.Motorbike or PolicyType.Bike)));
+    }
 }

@@ -35,7 +35,7 @@ public partial class ViewProductPage : ScrollingPage
 		await EventContext.Try(async (ev) =>
 		{
 			// Only a ViewProductPageViewModel context subscribes to refresh requests.
-			if (tabbedForms.BindingContext is ViewProductPageViewModel vm)
+			if (tabbedForms.BindingContext is ViewProductViewModel vm)
 			{
 				vm.RefreshRequested += (s, e) =>
 				{

@@ -19,7 +19,6 @@ using ZenvaRen.Core.Services.Repositories;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.Onboarding;
 using ZenvaRen.Core.ViewModels.Onboarding.OnboardingProductCardViewModels;
-using ZenvaRen.Core.ViewModels.Shared;
 using ZenvaRen.Mobile.Mapping;
 using ZenvaRen.Mobile.Pages.MyProducts;
 using ZenvaRen.Mobile.Pages.Shared;

@@ -1,8 +1,5 @@
 using ZenvaRen.Core.API;
 using ZenvaRen.Core.API.Converters;
-using ZenvaRen.Core.ViewModels.Description;
-using ZenvaRen.Core.ViewModels.FormControls;
-using ZenvaRen.Core.ViewModels.Helpers;
 using ZenvaRen.Core.ViewModels.Quotes;
 using JetBrains.Annotations;
 namespace ZenvaRen.Mobile.Pages.Quotes

@@ -14,31 +14,13 @@ namespace ZenvaRen.Mobile.UIComponents.Cards;
 
 public partial class QuoteCard : ContentView
 {
-    public static readonly BindableProperty ProductVariantProperty = BindableProperty.CreateAttached("ProductVariant", typeof(ProductVariants), typeof(QuoteCard), ProductVariants.Car, BindingMode.TwoWay);
-    public static readonly BindableProperty ProductTitleProperty = BindableProperty.CreateAttached("ProductTitle", typeof(string), typeof(QuoteCard), default(string), BindingMode.TwoWay);
-    public static readonly BindableProperty FormattedQuoteDateProperty = BindableProperty.CreateAttached("FormattedQuoteDate", typeof(string), typeof(QuoteCard), default(string), BindingMode.TwoWay);
-    public static readonly BindableProperty QuoteDateProperty = BindableProperty.CreateAttached("QuoteDate", typeof(DateTime), typeof(QuoteCard), null, BindingMode.TwoWay);
-    public static readonly BindableProperty IconImageVariantProperty = BindableProperty.CreateAttached("IconImageVariant", typeof(IconImageVariant), typeof(QuoteCard), IconImageVariant.Large, BindingMode.TwoWay);
-    public static readonly BindableProperty PrimaryLabelProperty = BindableProperty.CreateAttached("PrimaryLabel", typeof(string), typeof(QuoteCard), default(string), BindingMode.TwoWay);
-    public static readonly BindableProperty SecondaryLabelProperty = BindableProperty.CreateAttached("SecondaryLabel", typeof(string), typeof(QuoteCard), default(string), BindingMode.TwoWay);
-    public static readonly BindableProperty TertiaryLabelProperty = BindableProperty.CreateAttached("TertiaryLabel", typeof(string), typeof(QuoteCard), default(string), BindingMode.TwoWay);
-    public static readonly BindableProperty PrimaryCommandProperty = BindableProperty.CreateAttached("PrimaryCommand", typeof(NamedCommand), typeof(QuoteCard), default(NamedCommand), BindingMode.TwoWay);
-    public static readonly BindableProperty QuoteSummaryProperty = BindableProperty.CreateAttached("QuoteSummary", typeof(List<QuoteSummaryModel>), typeof(QuoteCard), default(List<QuoteSummaryModel>), BindingMode.TwoWay);
-    public static readonly BindableProperty QuoteOverviewDetailsProperty = BindableProperty.CreateAttached("QuoteOverviewDetails", typeof(IDictionary<string, string>), typeof(QuoteCard), default(IDictionary<string, string>), BindingMode.TwoWay);
-    public static readonly BindableProperty ViewAndEditDetailsCommandProperty = BindableProperty.CreateAttached("ViewAndEditDetailsCommand", typeof(NamedCommand), typeof(QuoteCard), default(NamedCommand), BindingMode.TwoWay);
-    public static readonly BindableProperty PricesTitleProperty = BindableProperty.CreateAttached("PricesTitle", typeof(string), typeof(QuoteCard), default(string), BindingMode.TwoWay);
-    public static readonly BindableProperty PricesProperty = BindableProperty.CreateAttached("Prices", typeof(IList<PriceViewModel>), typeof(QuoteCard), default(IList<PriceViewModel>), BindingMode.TwoWay);
-    public static readonly BindableProperty IsPendingProperty = BindableProperty.CreateAttached("IsPending", typeof(bool), typeof(QuoteCard), false, BindingMode.TwoWay);
-    public static readonly BindableProperty IsInitialStateProperty = BindableProperty.CreateAttached("IsInitialState", typeof(bool), typeof(QuoteCard), true, BindingMode.TwoWay);
 
     /// <summary>
     /// Rebuilds the card's styled text when a bound property changes. The method is async void, so
     /// an exception after the await cannot be caught by the caller.
     /// </summary>
-    protected override async void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+    private async void OnQuoteCardPropertyChanged(string propertyName)
     {
-        base.OnPropertyChanged(propertyName);
-
         // QuoteSummary must be non-null here. An empty list yields empty formatted text, and each
         // entry's Details must also be non-null.
         if (propertyName == QuoteSummaryProperty.PropertyName)

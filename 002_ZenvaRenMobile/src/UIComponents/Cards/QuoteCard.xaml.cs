@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Core.ViewModels;
-using ZenvaRen.Core.ViewModels.Coverages;
 using ZenvaRen.Core.ViewModels.Quotes;
 using ZenvaRen.Core.ViewModels.Quotes.Factories;
 using ZenvaRen.Mobile.UIComponents.Brand;
@@ -229,6 +228,7 @@ public partial class QuoteCard : ContentView
         // PropertyChanged listeners see that change about 250 ms late. Every other property
         // reaches the base call straight away.
         base.OnPropertyChanged( propertyName );
+        OnQuoteCardPropertyChanged( propertyName );
     }    
     
     

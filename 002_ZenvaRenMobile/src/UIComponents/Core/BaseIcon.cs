@@ -34,6 +34,13 @@ public class BaseIcon : Border
     public static readonly BindableProperty ImageHeightProperty =
         BindableProperty.Create(nameof(ImageHeight), typeof(double), typeof(BaseIcon), 24d);
 
+    /// <summary>
+    /// An outline round the tile; none while null.
+    /// </summary>
+    public static readonly BindableProperty BorderColorProperty =
+        BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(BaseIcon),
+            propertyChanged: (bindable, _, colour) => ((BaseIcon)bindable).UpdateBorder((Color)colour));
+
     public static readonly BindableProperty ShapeProperty =
         BindableProperty.Create(nameof(Shape), typeof(BaseIconShapeVariants), typeof(BaseIcon), BaseIconShapeVariants.Round,
             propertyChanged: (bindable, _, _) => ((BaseIcon)bindable).UpdateShape());
@@ -83,6 +90,12 @@ public class BaseIcon : Border
         set => SetValue(ImageHeightProperty, value);
     }
 
+    public Color BorderColor
+    {
+        get => (Color)GetValue(BorderColorProperty);
+        set => SetValue(BorderColorProperty, value);
+    }
+
     public BaseIconShapeVariants Shape
     {
         get => (BaseIconShapeVariants)GetValue(ShapeProperty);
@@ -99,6 +112,12 @@ public class BaseIcon : Border
     {
         get => (BaseIconDirectionVariant)GetValue(DirectionProperty);
         set => SetValue(DirectionProperty, value);
+    }
+
+    private void UpdateBorder(Color colour)
+    {
+        Stroke = colour;
+        StrokeThickness = colour is null ? 0 : 2;
     }
 
     private void UpdateShape() =>

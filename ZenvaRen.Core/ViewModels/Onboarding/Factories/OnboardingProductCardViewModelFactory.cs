@@ -19,7 +19,7 @@ public class OnboardingProductCardViewModelFactory : IFactory<OnboardingProductC
                 MotorbikeActivity => PolicyType.Motorbike,
                 _ => PolicyType.Car
             }, $"{vehicle.Make} {vehicle.Model}".Trim(),
-            vehicle.GetOverviewDetails(Strings.MakeAndModel, Strings.RemindersFormTitleRegistration, Strings.StartDate)),
+            vehicle.GetOverviewDetails(Strings.MakeAndModel, Strings.RemindersFormTitleRegistration, Strings.StartDate), vehicle.VehicleReg),
         HomeActivity home => Card(param, PolicyType.Home, home.PropertyAddress, new Dictionary<string, string>
         {
             { Strings.PostcodeLabel, home.Postcode },
@@ -39,10 +39,11 @@ public class OnboardingProductCardViewModelFactory : IFactory<OnboardingProductC
     };
 
     private static OnboardingProductCardViewModel Card(IQuoteActivity quote, PolicyType policyType, string title,
-        IDictionary<string, string> details) => new()
+        IDictionary<string, string> details, string registration = null) => new()
     {
         PolicyType = policyType,
         ProductTitle = title,
+        Registration = registration,
         QuoteOverviewDetails = details,
         QuoteDate = quote.QuoteDate,
         HasQuote = true

@@ -11,6 +11,11 @@ public class OnboardingProductCardViewModel
 
     public string ProductTitle { get; init; }
 
+    /// <summary>
+    /// The vehicle's, for vehicle quotes.
+    /// </summary>
+    public string Registration { get; init; }
+
     public IDictionary<string, string> QuoteOverviewDetails { get; init; }
 
     public DateTime QuoteDate { get; init; }

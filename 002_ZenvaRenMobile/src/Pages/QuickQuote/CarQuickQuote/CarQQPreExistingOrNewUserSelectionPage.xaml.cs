@@ -1,7 +1,6 @@
 using System;
 using System.Reactive.Linq;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.ViewModels.NavigationExtensionViewModels;
 using ZenvaRen.Core.ViewModels.QuickQuote.CarQuickQuote;
 using ZenvaRen.Mobile.Extensions;
 

@@ -12,7 +12,6 @@ using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.Models.QuickQuote.CarQuickQuote;
 using ZenvaRen.Core.Providers.Policies;
 using ZenvaRen.Core.ViewModels;
-using ZenvaRen.Core.ViewModels.Navigation;
 using ZenvaRen.Core.ViewModels.Polling;
 using ZenvaRen.Core.ViewModels.Polling.PollingResponses;
 using ZenvaRen.Core.ViewModels.QuickQuote.CarQuickQuote;

@@ -1,5 +1,4 @@
 using ZenvaRen.Core.ViewModels.MyProducts;
-using ZenvaRen.Core.ViewModels.Validation.FieldValidation.MyProductsPremiumQuoting;
 
 namespace ZenvaRen.Mobile.UIComponents.FormElements.MyProducts;
 

@@ -1,4 +1,3 @@
-using ZenvaRen.Core.Enums;
 
 namespace ZenvaRen.Mobile.UIComponents.FormElements.MyProducts;
 
