@@ -10,7 +10,6 @@ using ZenvaRen.Api.SDK.Common;
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Container;
-using ZenvaRen.Core.Container.Container;
 using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.Notifications;
 using ZenvaRen.Core.Services;
@@ -29,6 +28,7 @@ using Microsoft.Maui.Controls.PlatformConfiguration.AndroidSpecific.AppCompat;
 using Microsoft.Maui.Controls.Xaml;
 using Page = Microsoft.Maui.Controls.Page;
 using Application = Microsoft.Maui.Controls.Application;
+using NavigationPage = Microsoft.Maui.Controls.NavigationPage;
 
 namespace ZenvaRen.Mobile
 {

@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content.PM;
 using Android.OS;
+using Android.Runtime;
 using Android.Content;
 using Android.Gms.Extensions;
 using ZenvaRen.Core.Notifications;

@@ -20,7 +20,7 @@ public class MainApplication : MauiApplication
 		base.OnCreate();
 
         // Resolved after base.OnCreate, which builds the MAUI app.
-        BrazeDeeplinkHandler.SetBrazeDeeplinkHandler(Container.Current.Resolve<IBrazePushDeeplinkHandler>());
+        Com.Braze.UI.BrazeDeeplinkHandler.SetBrazeDeeplinkHandler(Container.Current.Resolve<IBrazePushDeeplinkHandler>());
 
         // Registered at application level, so Braze sees every activity from the first.
         RegisterActivityLifecycleCallbacks(new BrazeActivityLifecycleCallbackListener());

@@ -11,6 +11,7 @@ using ZenvaRen.Api.SDK.MobileBFF.Quotes;
 using ZenvaRen.Api.SDK.MobileBFF.Rewards;
 using ZenvaRen.Api.SDK.MobileBFF.User;
 using ZenvaRen.Api.SDK.QuickQuote;
+using ZenvaRen.Api.SDK.VehicleDetails;
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Factories;
@@ -286,7 +287,7 @@ public class Registration
         builder.Register(c => Application.Current.Resources).AsSelf();
 
         builder.Register(c => new OidcClientAuthenticationService(null, c.Resolve<IAnalyticsService>(),
-            c.Resolve<IFeatureProvider>())).As<IAuthenticationService>().SingleInstance();
+            c.Resolve<IFeatureProvider>())).As<IAuthenticationService>().AsSelf().SingleInstance();
         // The layers wrap each other from the inside out: OIDC client, then secure-storage
         // caching, then tracking, then user profile. The outermost layer is what callers get as
         // IAuthenticationService, because with Autofac the last registration of a service wins

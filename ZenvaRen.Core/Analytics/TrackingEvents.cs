@@ -273,6 +273,7 @@ public static class TrackingEvents
         public static class ScreenViews
         {
             public const string VehicleHistoryDetailsPage = "Vehicle History Details";
+            public const string VehicleHistoryFullMotHistory = "Vehicle History Full MOT History";
         }
     }
 

@@ -9,6 +9,8 @@ public static class TaskExtensions
     /// </summary>
     public static Task<T> TimeoutAfter<T>(this Task<T> task, TimeSpan timeout) => task.WaitAsync(timeout);
 
+    public static Task TimeoutAfter(this Task task, TimeSpan timeout) => task.WaitAsync(timeout);
+
     /// <summary>
     /// The source's last value when it completes, or the default value when it had none, so a
     /// subscriber always gets exactly one signal.

@@ -50,5 +50,11 @@ public enum ToolVariants
     Help,
     Rewards,
     ChargingpointLocator,
-    QuickQuotes
+    QuickQuotes,
+    // Values the XAML sets as well.
+    About,
+    Business,
+    CarTaxCheck,
+    MotCheck,
+    Reward
 }

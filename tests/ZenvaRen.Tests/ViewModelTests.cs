@@ -145,7 +145,7 @@ public class SettingsViewModelTests
     private SettingsViewModel ViewModel() => new(authentication, config, device, device, device, device, device);
 
     [Fact]
-    public void ATogglesWritesTheAppConfigAndWithoutPermissionOffersTheSystemSettingsOrGoesBackOff()
+    public void AToggleWritesTheAppConfigAndWithoutPermissionOffersTheSystemSettingsOrGoesBackOff()
     {
         var settings = ViewModel();
         var asked = 0;

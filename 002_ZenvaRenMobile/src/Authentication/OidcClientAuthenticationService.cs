@@ -1,6 +1,5 @@
 using ZenvaRen.Api.SDK.MobileBFF;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Analytics.Logging;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Services.FeatureProvider;
 using IdentityModel.OidcClient;
@@ -81,7 +80,7 @@ public class OidcClientAuthenticationService : IAuthenticationService
                         analyticsService.TrackEvent(AccessTokenRefreshed,
                             new Dictionary<string, object>
                             {
-                                { Type, "Automatic" }
+                                { TrackingEvents.GeneralEventProperties.Type, "Automatic" }
                             });
                     }
                     return authenticationResult;
@@ -144,7 +143,7 @@ public class OidcClientAuthenticationService : IAuthenticationService
                     analyticsService.TrackEvent(AccessTokenRefreshed,
                         new Dictionary<string, object>
                         {
-                            { Type, "Manual" }
+                            { TrackingEvents.GeneralEventProperties.Type, "Manual" }
                         });
                 }
 

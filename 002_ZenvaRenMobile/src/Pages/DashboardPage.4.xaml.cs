@@ -3,9 +3,7 @@ using System.ComponentModel;
 using CommunityToolkit.Maui.Extensions;
 using Microsoft.Maui.Controls;
 using ZenvaRen.Core.ViewModels.Tools;
-using ZenvaRen.Mobile.Themes;
 using ZenvaRen.Mobile.UIComponents.Cards;
-using ZenvaRen.MobileMaui.Mobile.ViewModels.AccountTypeViewModel;
 
 namespace ZenvaRen.Mobile.Pages
 {

@@ -3,7 +3,6 @@ using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.Dashboard;
 using ZenvaRen.Core.ViewModels.Dashboard.Interfaces;
 using ZenvaRen.Mobile.UIComponents.Cards;
-using ZenvaRen.Mobile.UIComponents.Cards.Dashboard;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
@@ -14,14 +13,6 @@ namespace ZenvaRen.Mobile.Pages;
 public partial class DashboardPage : ScrollingPage, IMainTabbedPage
 {
     private const VisiblePages MAX_PAGE = VisiblePages.Home;
-
-    public DashboardPage()
-    {
-        InitializeComponent();
-        NavigationPage.SetHasNavigationBar(this, false);
-        // The gesture recognizer carries the scroll view itself as its command parameter.
-        MainScrollView.GestureRecognizers.Add(new PanGestureRecognizer() { CommandParameter = MainScrollView });
-    }
 
     /// <summary>
     /// Always reports Home, since MAX_PAGE is a constant.

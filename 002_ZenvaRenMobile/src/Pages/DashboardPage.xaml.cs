@@ -1,12 +1,7 @@
 using ZenvaRen.Core.Constants;
 using ZenvaRen.Core.ViewModels.Dashboard;
-using ZenvaRen.Mobile.Pages.uccascomb;
-using ZenvaRen.Mobile.UIComponents.Controls;
-using ZenvaRen.Mobile.UIComponents.Helpers.SimpleCalls;
 using ZenvaRen.Mobile.UIComponents.Helpers;
-using ZenvaRen.Mobile.UIComponents.Messages;
 using ZenvaRen.Mobile.Pages.uccpersauto;
-using ZenvaRen.Mobile.Pages.uccpersuat;
 
 namespace ZenvaRen.Mobile.Pages;
 
@@ -15,6 +10,9 @@ public partial class DashboardPage : ScrollingPage, IMainTabbedPage
     public DashboardPage() : base(typeof(DashboardViewModel))
     {
         InitializeComponent();
+        NavigationPage.SetHasNavigationBar(this, false);
+        // The gesture recognizer carries the scroll view itself as its command parameter.
+        MainScrollView.GestureRecognizers.Add(new PanGestureRecognizer() { CommandParameter = MainScrollView });
     }
 
     private string pageName = "Quotes Page";

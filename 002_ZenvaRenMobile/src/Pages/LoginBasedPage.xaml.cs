@@ -9,7 +9,6 @@ using ZenvaRen.Core.Container;
 using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Core.Navigation;
-using ZenvaRen.Core.Security;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.ErrorPages;
@@ -18,6 +17,7 @@ using ZenvaRen.Mobile.Pages.ErrorPages;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
+using Tab = ZenvaRen.Core.Navigation.Tab;
 
 namespace ZenvaRen.Mobile.Pages;
 

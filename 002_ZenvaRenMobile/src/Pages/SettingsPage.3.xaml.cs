@@ -1,11 +1,7 @@
 using ZenvaRen.Core.ViewModels.Settings;
-using ZenvaRen.Mobile.Interfaces;
-using ZenvaRen.Mobile.Structs.History;
-using ZenvaRen.Mobile.UIComponents.Settings;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;
 using System.ComponentModel;
-using ZenvaRen.Mobile.Controls;
 using ZenvaRen.Mobile.UIComponents.Cards;
 
 namespace ZenvaRen.Mobile.Pages;

@@ -3,18 +3,9 @@ using System.Reactive.Linq;
 using CommunityToolkit.Maui.Extensions;
 
 using ZenvaRen.Core;
-using ZenvaRen.Core.Data.Messages;
-using ZenvaRen.Core.DataStore;
-using ZenvaRen.Core.Interfaces;
 using ZenvaRen.Core.ViewModels.Settings;
-using ZenvaRen.Mobile.Core;
-using ZenvaRen.Mobile.Dialogs;
 using ZenvaRen.Mobile.UIComponents.Cards;
-using ZenvaRen.Mobile.UIComponents.CompactTable;
-using ZenvaRen.Mobile.UIComponents.Toast;
-using ZenvaRen.Mobile.UIComponents.Views;
 
-using MessagingCenter = Microsoft.Maui.Controls.MessagingCenter;
 
 namespace ZenvaRen.Mobile.Pages;
 public partial class SettingsPage : LoginBasedPage, IMainTabbedPage {

@@ -1,21 +1,19 @@
 using System.Reactive;
+using System.Reactive.Linq;
 using ZenvaRen.Core;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Mobile.Pages;
 using ZenvaRen.Mobile.Extensions;
-using ZenvaRen.Core.Models.Bindings;
 using ZenvaRen.Core.Navigation;
-using ZenvaRen.Core.Style;
 using ZenvaRen.Core.ViewModels.Settings;
-using ZenvaRen.Mobile.Views.Settings;
 using ZenvaRen.Core.Container;
 using ZenvaRen.Core.ViewModels;
-using ZenvaRen.Mobile.Ext;
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Mobile.Pages.Samples;
 using Microsoft.Maui.ApplicationModel.DataTransfer;
 using Device = Microsoft.Maui.Controls.Device;
+using Tab = ZenvaRen.Core.Navigation.Tab;
 
 namespace ZenvaRen.Mobile.Pages
 {

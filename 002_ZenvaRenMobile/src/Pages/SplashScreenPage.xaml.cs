@@ -67,7 +67,7 @@ namespace ZenvaRen.Mobile.Pages
             AddToDisposables(
                 Observable.Timer(TimeSpan.FromSeconds(1 + animationDelay)).Subscribe(_ =>
                 {
-                    _ = animationView.FadeTo(0, (uint)(1500 + (animationDelay * 500)), Easing.SinIn).ContinueWith(
+                    animationView.FadeTo(0, (uint)(1500 + (animationDelay * 500)), Easing.SinIn).ContinueWith(
                         _ =>
                         {
                             // The fade continuation may run off the UI thread, so the flag and

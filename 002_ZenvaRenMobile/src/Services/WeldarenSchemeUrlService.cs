@@ -6,6 +6,7 @@ using System;
 using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.ViewModels.Quotes;
 using DestinationPage = ZenvaRen.Core.Navigation.DestinationPage;
+using Tab = ZenvaRen.Core.Navigation.Tab;
 
 namespace ZenvaRen.Mobile.Services;
 

@@ -89,6 +89,11 @@ public abstract class BaseProductInformationViewModel : NavigationalBaseViewMode
     public ProductBaseViewModel ProductViewModel { get; }
 
     /// <summary>
+    /// The product, as the one item of the question form's list.
+    /// </summary>
+    public IEnumerable<ProductBaseViewModel> ProductDataTemplateSource => new[] { ProductViewModel };
+
+    /// <summary>
     /// The number of the question on screen, from 1.
     /// </summary>
     public int CurrentStep

@@ -1,6 +1,5 @@
 using Com.Quantummetric.Instrument;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Analytics.Logging;
 
 namespace ZenvaRen.Mobile.Droid.Analytics
 {
@@ -19,7 +18,7 @@ namespace ZenvaRen.Mobile.Droid.Analytics
             // empty one.
             if (!string.IsNullOrWhiteSpace(userIdentifier))
             {
-                QuantumMetric.SendEvent(UserIdEventId, userIdentifier, null);
+                QuantumMetric.SendEvent(UserIdEventId, userIdentifier, (EventType[])null);
             }
         }
 
@@ -36,7 +35,7 @@ namespace ZenvaRen.Mobile.Droid.Analytics
         public void TrackView(string pageName, IDictionary<string, object> properties)
         {
             // The page name goes out twice: as a numbered event and as a new page boundary.
-            QuantumMetric.SendEvent(NewPageEventId, pageName, null);
+            QuantumMetric.SendEvent(NewPageEventId, pageName, (EventType[])null);
             QuantumMetric.SendNewPageNamed(pageName);
         }
     }

@@ -1,6 +1,5 @@
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.ViewModels.IndicativePrice;
-using ZenvaRen.Mobile.Controls;
 using System.Reactive.Linq;
 #if ANDROID
 using Microsoft.Maui.Platform;

@@ -3,8 +3,8 @@ using System;
 using System.Collections.Generic;
 using ZenvaRen.Core;
 using ZenvaRen.Core.Analytics;
+using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.ViewModels.MyProducts;
-using ZenvaRen.Mobile.Models;
 using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.Monitorable;
 using Microsoft.Maui.Controls;
@@ -77,7 +77,7 @@ public partial class BaseProductInformationPage : ScrollingPage
                 // True when the product is being added rather than modified.
                 var onAddFlow = parameters.ProductViewModel.ModifyMode == ModifyMode.None;
 
-                var pollingPage = new PollingPage(monitorable.Progress, monitorable.Message, active: true);
+                var pollingPage = new PollingPage(monitorable.Progress, monitorable.Message, shouldAllowAndroidBackButton: true);
 
                 await PresentSemiTransparentModalPage(pollingPage);
                 

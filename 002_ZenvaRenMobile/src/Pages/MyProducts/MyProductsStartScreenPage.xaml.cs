@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using ZenvaRen.Core.Analytics;
+using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.ViewModels.MyProducts;
 using ZenvaRen.Mobile.Extensions;
 using DomainStrings = ZenvaRen.Core.Strings;

@@ -2,7 +2,6 @@ using System;
 using ZenvaRen.Core;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.MyProducts;
-using ZenvaRen.Mobile.Helpers;
 using ZenvaRen.Mobile.UIComponents.Pages;
 using Microsoft.Extensions.Configuration;
 

@@ -46,7 +46,7 @@ namespace ZenvaRen.Mobile.Pages.MyProducts
                     App.RootPage?.GoToMyPolicies(null, DueDateReminderType.None);
                     await Navigation.PushAsync(new ViewProductPage(vm.ProductViewModel, DueDateReminderType.None));
                     await Navigation.PopModalAsync();
-                }, async () => { await Navigation.UnwindModalStackToRoot(animated: true); }), animated: true);
+                }, async () => { await Navigation.UnwindModalStackToRoot(animated: true); }), animate: true);
             }));
 
             AddToDisposables(vm.ShouldDeleteProduct
@@ -64,7 +64,7 @@ namespace ZenvaRen.Mobile.Pages.MyProducts
                         }, Strings.RemindersDeleteReminderInProgress, vm.RenewalScreenDetails.SuccessfulRemovalText,
                         vm.RenewalScreenDetails.RemoveQuestionText, vm
                             .RenewalScreenDetails.RemoveButtonText, Strings.Cancel,
-                        TrackingEvents.Reminders.ScreenViews.DeleteExistingReminderConfirmation), animated: true);
+                        TrackingEvents.Reminders.ScreenViews.DeleteExistingReminderConfirmation), animate: true);
                 }));
         }
     }

@@ -6,8 +6,6 @@ using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.MyProducts;
-using ZenvaRen.Mobile.Helpers;
-using ZenvaRen.Mobile.Navigation;
 
 namespace ZenvaRen.Mobile.Pages.MyProducts
 {

@@ -5,18 +5,13 @@ using System.Threading.Tasks;
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Factories;
 using ZenvaRen.Core.Models;
-using ZenvaRen.Core.Models.Changes;
 using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.Navigation;
 using ZenvaRen.Core.Services;
-using ZenvaRen.Core.Services.AccountSummary;
-using ZenvaRen.Core.Services.MyProducts;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.Dashboard;
 using ZenvaRen.Core.ViewModels.MyProducts;
 using ZenvaRen.Mobile.Extensions;
-using ZenvaRen.Mobile.Pages.Driver;
-using ZenvaRen.Mobile.Pages.MyProducts.Questions;
 using ZenvaRen.Mobile.UIComponents;
 using ZenvaRen.Mobile.UIComponents.Accordions;
 using Microsoft.Maui.Controls;
@@ -42,15 +37,15 @@ namespace ZenvaRen.Mobile.Pages.MyProducts
                 // Only the first child of ProductContainer is searched; if it has no element with
                 // this name, or that element is not an AccordionHeader, nothing expands and the
                 // reminder type stays set.
-                if (ProductContainer.Children.FirstOrDefault()
-                        ?.FindByName("MotTaxAndServiceView") is AccordionHeader accordionHeader)
+                if ((ProductContainer.Children.FirstOrDefault() as Element)
+                        ?.FindByName<AccordionHeader>("MotTaxAndServiceView") is AccordionHeader accordionHeader)
                 {
                     accordionHeader.IsExpanded = true;
 
                     // Waits for the expanded accordion to lay out, so the scroll target has its
                     // final position.
                     await Task.Delay(1000);
-                    await ScrollView.ScrollToAsync(accordionHeader, ScrollToPosition.Start, 16, true);
+                    await ScrollView.ScrollToAsync(accordionHeader, ScrollToPosition.Start, true);
                     
                     // Cleared after a successful scroll so later OnAppearing calls, such as
                     // returning from an edit modal, do not expand and scroll again.

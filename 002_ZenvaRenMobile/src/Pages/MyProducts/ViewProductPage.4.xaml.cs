@@ -7,12 +7,6 @@ namespace ZenvaRen.Mobile.Pages.MyProducts;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ViewProductPage : ScrollingPage
 {
-	public ViewProductPage()
-	{
-		InitializeComponent();
-		tabbedForms.BindingContextChanged += TabbedForms_BindingContextChanged;
-	}
-
 	private DataTemplate CreateVehicleViewProductTemplate()
 	{
 		return new DataTemplate(() =>
@@ -27,33 +21,6 @@ public partial class ViewProductPage : ScrollingPage
 			form.SetBinding(VehicleViewProductForm.ViewRunningCostsCommandProperty, new Binding("BindingContext.ViewRunningCostsCommand", source: this));
 			form.SetBinding(VehicleViewProductForm.ViewVehicleHistoryCommandProperty, new Binding("BindingContext.ViewVehicleHistoryCommand", source: this));
 			return form;
-		});
-	}
-
-	private async void TabbedForms_BindingContextChanged(object? sender, EventArgs e)
-	{
-		await EventContext.Try(async (ev) =>
-		{
-			// Only a ViewProductPageViewModel context subscribes to refresh requests.
-			if (tabbedForms.BindingContext is ViewProductViewModel vm)
-			{
-				vm.RefreshRequested += (s, e) =>
-				{
-					viewVehicleForm.Build();
-
-					// Build runs on every refresh request. The first refresh assigns the vehicle
-					// view model; later refreshes keep that context and only update the nested
-					// contexts.
-					if (viewVehicleForm.BindingContext == null)
-					{
-						viewVehicleForm.BindingContext = vm.VehicleViewModel;
-					}
-					else
-					{
-						viewVehicleForm.UpdateBindingContexts();
-					}
-				};
-			}
 		});
 	}
 }

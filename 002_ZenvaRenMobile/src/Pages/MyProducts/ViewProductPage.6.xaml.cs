@@ -5,12 +5,6 @@ namespace ZenvaRen.Mobile.Pages.MyProducts;
 
 public partial class ViewProductPage : ScrollingPage
 {
-    public ViewProductPage()
-		: base(nameof(ViewProductPage))
-	{
-		InitializeComponent();
-	}
-
     private DataTemplate CreateMobileContractProductTemplate()
     {
         return new DataTemplate(() =>

@@ -7,7 +7,6 @@ using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Mobile.UIComponents.Converters;
 using ZenvaRen.Core;
 using ZenvaRen.Mobile.Converters;
-using ZenvaRen.Mobile.Global;
 using Microsoft.Extensions.DependencyInjection;
 using static Microsoft.Maui.ApplicationModel.Permissions;
 

@@ -3,20 +3,17 @@ using System.Threading;
 
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Container;
-using ZenvaRen.Core.Enumerations;
 using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.Factories;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.Monitorable;
 using ZenvaRen.Core.Navigation;
-using ZenvaRen.Core.Navigation.Request;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.Dashboard;
 using ZenvaRen.Core.ViewModels.MyProducts;
 using ZenvaRen.Mobile.Extensions;
-using ZenvaRen.Mobile.Pages.ViewPage.OptionalExtras;
 using ZenvaRen.Mobile.Strategies;
 
 using Newtonsoft.Json;

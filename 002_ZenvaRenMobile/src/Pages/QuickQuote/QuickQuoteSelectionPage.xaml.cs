@@ -24,7 +24,6 @@ using ZenvaRen.Mobile.Pages.QuickQuote.HomeQuickQuote;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 
-[XamlFilePath("Pages\\QuickQuote\\QuickQuoteSelectionPage.xaml")]
 public partial class QuickQuoteSelectionPage : ScrollingPage
 {
     private readonly IMonitorableFactory<int, QuoteResults> quoteResultsMonitorableFactory;
@@ -89,11 +88,11 @@ public partial class QuickQuoteSelectionPage : ScrollingPage
                     {
                         if (quoteType == PolicyType.Car && this.carResultCount > 0)
                         {
-                            await this.Navigation.PushAsync(new CarQQRequestPage(user.Email, showBackButton: false, existingUser: true));
+                            await this.Navigation.PushAsync(new CarQQRequestPage(user.Email, includeBackNavigationalArrow: false, shouldShowResult: true));
                         }
                         else if (quoteType == PolicyType.Home && (this.carResultCount > 0 || this.homeResultCount > 0 || this.vanResultCount > 0))
                         {
-                            await this.Navigation.PushAsync(new HomeQQRequestPage(user.Email, showBackButton: false, existingUser: true));
+                            await this.Navigation.PushAsync(new HomeQQRequestPage(user.Email, includeBackNavigationalArrow: false, shouldShowResult: true));
                         }
                         else
                         {
@@ -103,10 +102,10 @@ public partial class QuickQuoteSelectionPage : ScrollingPage
                                 quoteResultsMonitorableFactory.GetOrCreate(0);
 
                             PollingPage pollingPage = new(
-                                monitorableProgress: getQuoteResultsMonitorable.Progress,
-                                monitorableMessage: getQuoteResultsMonitorable.Message,
-                                screenName: TrackingEvents.QuickQuote.ScreenViews.FetchingUserDetails,
-                                isModal: true);
+                                progress: getQuoteResultsMonitorable.Progress,
+                                message: getQuoteResultsMonitorable.Message,
+                                analyticsPageName: TrackingEvents.QuickQuote.ScreenViews.FetchingUserDetails,
+                                shouldAllowAndroidBackButton: true);
 
                             // Navigation waits until the results have arrived and the polling page
                             // has reported a full spinner rotation, so the progress screen never
@@ -139,8 +138,8 @@ public partial class QuickQuoteSelectionPage : ScrollingPage
                                                     if (this.carResultCount > 0)
                                                     {
                                                         await this.Navigation.PushAsync(new CarQQRequestPage(user.Email,
-                                                            showBackButton: false,
-                                                            existingUser: true));
+                                                            includeBackNavigationalArrow: false,
+                                                            shouldShowResult: true));
                                                     }
                                                     else
                                                     {
@@ -151,7 +150,7 @@ public partial class QuickQuoteSelectionPage : ScrollingPage
                                                     if (this.homeResultCount > 0 || this.carResultCount > 0 || this.vanResultCount > 0)
                                                     {
                                                         await this.Navigation.PushAsync(new HomeQQRequestPage(user.Email,
-                                                            showBackButton: false, existingUser: true));
+                                                            includeBackNavigationalArrow: false, shouldShowResult: true));
                                                     }
                                                     else
                                                     {

@@ -13,6 +13,18 @@ namespace ZenvaRen.Mobile.Pages.QuickQuote
 {
     public partial class QuickQuotesHomePage : LoginBasedPage, IMainTabbedPage
     {
+        private QuickQuotesHomePage QuickQuotesHomePageClass;
+
+        /// <summary>
+        /// The saved quote template: one card per saved quote.
+        /// </summary>
+        private sealed class SavedQuoteTemplateLoader
+        {
+            public object root;
+
+            public object LoadDataTemplate() => ((QuickQuotesHomePage)root).CreateSavedQuoteTemplate().CreateContent();
+        }
+
         /// <summary>
         /// Builds the whole page in code; bindings resolve against the page's BindingContext. The
         /// -400 bottom padding on the content and the 400-high black box at the end go together, so

@@ -1,9 +1,7 @@
 namespace ZenvaRen.Mobile.Pages.QuickQuote;
 
-using ZenvaRen.Bindables;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.QuickQuote;
-using ZenvaRen.Mobile.Models;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;

@@ -18,6 +18,12 @@ namespace ZenvaRen.Mobile.Pages.Quotes
     /// </summary>
     public partial class QuotesHomePage: BaseAuthenticatedPage, IMainTabbedPage
     {
+        private QuotesHomePage QuotesHomePageClass;
+        private TabHostView TabHost;
+        private UnderlinedTabItem CarTabHeader, HomeTabHeader, VanTabHeader, TravelTabHeader, PetTabHeader, MotorbikeTabHeader;
+        private ViewSwitcher Switcher;
+        private BoxView tabBarGradientView;
+
         /// <summary>
         /// Builds the page in code: rows are nav bar (auto), 60-unit tab strip, then content. Six
         /// tab headers and six switcher children share indexes 0-5 of QuoteTabs, and both bind

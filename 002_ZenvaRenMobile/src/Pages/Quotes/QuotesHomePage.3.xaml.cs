@@ -1,5 +1,3 @@
-using ZenvaRen.Core.API;
-using ZenvaRen.Core.API.Converters;
 using ZenvaRen.Core.ViewModels.Quotes;
 using JetBrains.Annotations;
 namespace ZenvaRen.Mobile.Pages.Quotes

@@ -1,6 +1,5 @@
 using System;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Interfaces.Sdk;
 using ZenvaRen.Core.ViewModels.Rewards;
 using System.Reactive;
 using System.Reactive.Linq;

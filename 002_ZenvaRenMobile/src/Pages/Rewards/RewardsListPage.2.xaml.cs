@@ -1,7 +1,6 @@
 using ZenvaRen.Api.SDK.MobileBFF.Rewards;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Core.ViewModels.Rewards;
-using ZenvaRen.Mobile.Common;
 using Autofac;
 using CommunityToolkit.Maui.Converters;
 using ZenvaRen.Core;
@@ -14,11 +13,6 @@ namespace ZenvaRen.Mobile.Pages.Rewards;
 
 public partial class RewardsListPage : BaseAuthenticatedPage, IMainTabbedPage
 {
-	public RewardsListPage()
-    {
-        InitializeComponent();
-    }
-
     /// <summary>
     /// Builds one RewardCard per reward item; each card's BindingContext is the item, so bindings
     /// without a source read the item's properties.

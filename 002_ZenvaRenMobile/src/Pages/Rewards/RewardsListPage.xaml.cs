@@ -3,7 +3,6 @@ using CommunityToolkit.Maui.Views;
 using ZenvaRen.Core.Models.Policies;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.Rewards;
-using ZenvaRen.Mobile.Models.Policies;
 using Microsoft.Maui.Controls;
 
 namespace ZenvaRen.Mobile.Pages.Rewards;
@@ -14,7 +13,7 @@ public partial class RewardsListPage : BaseAuthenticatedPage, IMainTabbedPage
 	/// Markup only; the groups come from the RewardClaimGroups binding, so BindingContext must be
 	/// set before the page shows.
 	/// </summary>
-	public RewardsListPage()
+	public RewardsListPage() : base(typeof(RewardsListPageViewModel))
 	{
 		// InitializeComponent must run first.
 		InitializeComponent();

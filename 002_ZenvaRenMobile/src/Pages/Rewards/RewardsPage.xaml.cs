@@ -17,7 +17,7 @@ namespace ZenvaRen.Mobile.Pages.Rewards
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RewardsPage : LoginBasedPage, IMainTabbedPage
     {
-        public RewardsPage() : base(listenForConnectivityChanges: false, viewModel: Container.Current.Resolve<RewardsPageViewModel>(), primaryCheckout: false)
+        public RewardsPage() : base(isModal: false, viewmodel: Container.Current.Resolve<RewardsPageViewModel>(), shouldRedirectToHomeOnLogin: false)
         {
             InitializeComponent();
 

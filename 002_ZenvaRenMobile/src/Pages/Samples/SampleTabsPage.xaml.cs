@@ -3,7 +3,6 @@ using ZenvaRen.Core.ViewModels.Samples;
 using System.Reactive.Linq;
 using System.Reactive.Disposables;
 using System.Reactive;
-using ZenvaRen.Core.Interfaces.Sdk;
 
 namespace ZenvaRen.Mobile.Pages.Samples;
 

@@ -16,7 +16,7 @@ public partial class MotHistoryPage : BaseContentPage
         InitializeComponent();
     }
 
-    protected override string PageName => Analytics.TrackingEvents.VehicleHistory.ScreenViews
+    protected override string PageName => Core.Analytics.TrackingEvents.VehicleHistory.ScreenViews
         .VehicleHistoryFullMotHistory;
 
     /// <inheritdoc />

@@ -24,7 +24,7 @@ namespace ZenvaRen.Mobile.Pages.VehicleResearcher
 
         public Action SecondaryAction { get; }
 
-        protected override string PageName => Analytics.TrackingEvents.VehicleResearcher.ScreenViews.RemoveFromMyProductsConfirmation;
+        protected override string PageName => Core.Analytics.TrackingEvents.VehicleResearcher.ScreenViews.RemoveFromMyProductsConfirmation;
 
         private void PrimaryButton_Clicked(object sender, EventArgs e)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Reactive.Linq;
 using System.Threading;
-using ZenvaRen.Api.SDK.Interfaces;
 using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Container;
 using ZenvaRen.Core.Factories;
@@ -15,6 +14,7 @@ using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using static ZenvaRen.Core.Analytics.TrackingEvents;
+using RunningCosts = ZenvaRen.Core.Analytics.TrackingEvents.RunningCosts;
 
 namespace ZenvaRen.Mobile.Pages.VehicleResearcher
 {

@@ -140,7 +140,7 @@ public partial class VehicleHistoryVehicleResearcherPage : VehicleHistoryVehicle
         recentMots.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("MotsWithinLastTwoYears"));
         recentMots.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsMotDataAvailableForLastTwoYears"));
         recentMots.Spacing = 0;
-        BindableLayout.SetItemTemplate(recentMots, new DataTemplate(LoadDataTemplate));
+        BindableLayout.SetItemTemplate(recentMots, new DataTemplate(new DataTemplates.MotValidityCardTemplate().LoadDataTemplate));
         motDetails.Children.Add(recentMots);
         var fullMotHistoryButton = new PrimaryButton();
         fullMotHistoryButton.SetBinding(Button.CommandProperty, new Binding("GetFullMotHistoryCommand"));

@@ -11,7 +11,7 @@ namespace ZenvaRen.Mobile.Platforms.Services
             get
             {
                 // Uses the application context, so it works with no activity in the foreground.
-                var context = Application.Context;
+                var context = global::Android.App.Application.Context;
 
                 // Flags 0 asks for no extra package details; only VersionName is needed, and
                 // App.AppVersion shapes the string.

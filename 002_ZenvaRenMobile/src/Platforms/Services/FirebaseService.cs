@@ -6,7 +6,6 @@ using Com.Braze;
 using Com.Braze.Push;
 using ZenvaRen.Core;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Analytics.Logging;
 using ZenvaRen.Core.Container;
 using ZenvaRen.Core.Navigation;
 using ZenvaRen.Core.Notifications;

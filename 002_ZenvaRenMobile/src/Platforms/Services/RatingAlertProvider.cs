@@ -1,6 +1,6 @@
 using Android.Content;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Analytics.TrackingEvents;
+using static ZenvaRen.Core.Analytics.TrackingEvents;
 using ZenvaRen.Core.Services;
 using Xamarin.Google.Android.Play.Core.Tasks;
 

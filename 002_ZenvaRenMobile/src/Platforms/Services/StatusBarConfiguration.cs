@@ -22,7 +22,7 @@ public class StatusBarConfiguration : IStatusBarConfiguration
                 int green = Convert.ToInt32(backgroundColor.Green * 255);
                 int blue = Convert.ToInt32(backgroundColor.Blue * 255);
 
-                window.SetStatusBarColor(new Android.Graphics.Color(red, green, blue));
+                window.SetStatusBarColor(new global::Android.Graphics.Color(red, green, blue));
 
                 // Above half luminosity, dark icons are chosen so they stay readable on a light
                 // bar.

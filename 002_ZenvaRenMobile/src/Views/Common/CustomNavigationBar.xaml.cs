@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using CommunityToolkit.Maui.Converters;
-using ZenvaRen.Core.Business.Enums;
 using Microsoft.Maui.Graphics;
 
 namespace ZenvaRen.Mobile.Views.Common;

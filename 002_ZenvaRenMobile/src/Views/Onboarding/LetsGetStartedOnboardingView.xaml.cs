@@ -1,5 +1,4 @@
 using ZenvaRen.Mobile.Converters;
-using ZenvaRen.Mobile.Models;
 using ZenvaRen.Mobile.UIComponents.Buttons;
 using ZenvaRen.Core.ViewModels.Onboarding;
 using CommunityToolkit.Maui.Converters;

@@ -1,10 +1,8 @@
 using Autofac;
-using ZenvaRen.Core.Platform;
 using ZenvaRen.Core.ViewModels;
 using Microsoft.Maui.Controls.Compatibility;
 using Microsoft.Maui.Controls;
 using ZenvaRen.Core.ViewModels.Polling;
-using ZenvaRen.MobileMaui.Localization;
 using ZenvaRen.Mobile.UIComponents.Buttons;
 
 namespace ZenvaRen.Mobile.Views.Promotions;

@@ -8,17 +8,17 @@ namespace ZenvaRen.Mobile.Pages.QuickQuote.HomeQuickQuote;
 
 public partial class HomeQQRequestPage : ScrollingPage
 {
-	private readonly global::ZenvaRen.Core.Factories.IFactory<global::Microsoft.Maui.Controls.Page, global::ZenvaRen.Mobile.Pages.QuickQuote.ErrorPageRequest<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest>> errorPageFactory;
+	private readonly global::ZenvaRen.Core.Factories.IFactory<global::Microsoft.Maui.Controls.Page, global::ZenvaRen.Mobile.Pages.ErrorPageRequest<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest>> errorPageFactory;
 	private readonly global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, global::ZenvaRen.Core.Models.QuickQuote.HomeQuickQuote.TopThreeHomeQuickQuotes> quoteRequestMonitorableFactory;
 	private readonly global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, string> quoteInitialRequestMonitorableFactory;
 	private readonly bool shouldShowResult;
 
 	public HomeQQRequestPage(string email, bool shouldShowResult = true, bool includeBackNavigationalArrow = true)
-		: this(global::ZenvaRen.Core.Container.Container.Current.Resolve<global::ZenvaRen.Core.Factories.IFactory<global::Microsoft.Maui.Controls.Page, global::ZenvaRen.Mobile.Pages.QuickQuote.ErrorPageRequest<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest>>>(), global::ZenvaRen.Core.Container.Container.Current.Resolve<global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, global::ZenvaRen.Core.Models.QuickQuote.HomeQuickQuote.TopThreeHomeQuickQuotes>>(), global::ZenvaRen.Core.Container.Container.Current.Resolve<global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, string>>(), email, shouldShowResult, includeBackNavigationalArrow)
+		: this(global::ZenvaRen.Core.Container.Container.Current.Resolve<global::ZenvaRen.Core.Factories.IFactory<global::Microsoft.Maui.Controls.Page, global::ZenvaRen.Mobile.Pages.ErrorPageRequest<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest>>>(), global::ZenvaRen.Core.Container.Container.Current.Resolve<global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, global::ZenvaRen.Core.Models.QuickQuote.HomeQuickQuote.TopThreeHomeQuickQuotes>>(), global::ZenvaRen.Core.Container.Container.Current.Resolve<global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, string>>(), email, shouldShowResult, includeBackNavigationalArrow)
 	{
 	}
 
-	public HomeQQRequestPage(global::ZenvaRen.Core.Factories.IFactory<global::Microsoft.Maui.Controls.Page, global::ZenvaRen.Mobile.Pages.QuickQuote.ErrorPageRequest<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest>> errorPageFactory,
+	public HomeQQRequestPage(global::ZenvaRen.Core.Factories.IFactory<global::Microsoft.Maui.Controls.Page, global::ZenvaRen.Mobile.Pages.ErrorPageRequest<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest>> errorPageFactory,
 		global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, global::ZenvaRen.Core.Models.QuickQuote.HomeQuickQuote.TopThreeHomeQuickQuotes> quoteRequestMonitorableFactory,
 		global::ZenvaRen.Core.Factories.IMonitorableFactory<global::ZenvaRen.Api.SDK.QuickQuote.HomeQuickQuoteApiRequest, string, string> quoteInitialRequestMonitorableFactory, string email, bool shouldShowResult = true, bool includeBackNavigationalArrow = true)
 		: base(typeof(global::ZenvaRen.Core.ViewModels.QuickQuote.HomeQuickQuote.HomeQQRequestPageViewModel))
@@ -72,7 +72,7 @@ public partial class HomeQQRequestPage : ScrollingPage
 			if (shouldShowResult)
 			{
 				var quoteRequestMonitorable = quoteRequestMonitorableFactory.GetOrCreate(pollingQuestionRequestPayload.RequestPayload);
-				pollingPage = new PollingPage(quoteRequestMonitorable.Progress, quoteRequestMonitorable.Message, global::ZenvaRen.Core.Analytics.TrackingEvents.HomeQuickQuote.ScreenViews.QuickQuoteInProgress, shouldShowResult: true);
+				pollingPage = new PollingPage(quoteRequestMonitorable.Progress, quoteRequestMonitorable.Message, global::ZenvaRen.Core.Analytics.TrackingEvents.HomeQuickQuote.ScreenViews.QuickQuoteInProgress, shouldAllowAndroidBackButton: true);
 
 				// Each emission waits until the spinner has completed at least one full rotation,
 				// because CombineLatest emits only after both sources have produced a value. A
@@ -114,7 +114,7 @@ public partial class HomeQQRequestPage : ScrollingPage
 				// result is a string that is only checked for null, and success instead leads to
 				// the customer's home quotes list.
 				var quoteRequestMonitorable = quoteInitialRequestMonitorableFactory.GetOrCreate(pollingQuestionRequestPayload.RequestPayload);
-				pollingPage = new PollingPage(quoteRequestMonitorable.Progress, quoteRequestMonitorable.Message, global::ZenvaRen.Core.Analytics.TrackingEvents.HomeQuickQuote.ScreenViews.QuickQuoteInProgress, shouldShowResult: false);
+				pollingPage = new PollingPage(quoteRequestMonitorable.Progress, quoteRequestMonitorable.Message, global::ZenvaRen.Core.Analytics.TrackingEvents.HomeQuickQuote.ScreenViews.QuickQuoteInProgress, shouldAllowAndroidBackButton: false);
 
 				quoteRequestMonitorable.Result.ObserveOn(System.Threading.SynchronizationContext.Current)
 					.CombineLatest(pollingPage.FullSpinnerRoationComplete, (quoteResult, spinnerRotationComplete) => quoteResult)
