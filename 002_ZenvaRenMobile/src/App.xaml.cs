@@ -72,6 +72,11 @@ namespace ZenvaRen.Mobile
         public static App Instance => (App)Current;
 
         /// <summary>
+        /// Opens the item's page in the embedded browser.
+        /// </summary>
+        public static Task NavigateInAppBrowserAsync(Core.Models.WebAboutItem item) => Instance.MainPage.Navigation.OpenUrl(item);
+
+        /// <summary>
         /// Pulls the first three-part dotted number out of the string, so "4.2.1 (305)" gives
         /// "4.2.1"; input without such a number is returned unchanged.
         /// </summary>
@@ -145,7 +150,7 @@ namespace ZenvaRen.Mobile
                     }
 
                     // Pops the splash page, leaving the tabbed root that was inserted beneath it.
-                    _ = MainPage.Navigation.PopAsync(animated: false);
+                    MainPage.Navigation.PopAsync(animated: false);
                 });
             
             Container.Current.Resolve<AppLifecycleActivityService>().PulseOnAppStartSubject();

@@ -113,6 +113,11 @@ public static class TrackingEvents
     public static class GenericProperties
     {
         public const string Product = "product";
+
+        /// <summary>
+        /// The Product property's value.
+        /// </summary>
+        public static string ProductTypeToString(Models.Policies.PolicyType productType) => productType.ToString().ToLowerInvariant();
     }
 
     public static class HomeQuickQuote

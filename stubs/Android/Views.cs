@@ -116,6 +116,7 @@ namespace Android.Widget
         public Android.Views.GravityFlags Gravity { get; set; }
         public bool IncludeFontPadding { get; private set; } = true;
         public int CurrentTextColor { get; private set; }
+        public PaintFlags PaintFlags { get; set; }
 
         public void SetIncludeFontPadding(bool includepad) => IncludeFontPadding = includepad;
         public void SetTextColor(Color color) => CurrentTextColor = color;
@@ -172,6 +173,9 @@ namespace Android.Graphics
             return image ? new Bitmap(bytes) : null;
         }
     }
+
+    [Flags]
+    public enum PaintFlags { UnderlineText = 8, StrikeThruText = 16 }
 
     public class ColorFilter : Java.Lang.Object { }
 

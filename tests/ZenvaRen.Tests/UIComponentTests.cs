@@ -46,7 +46,11 @@ public sealed class UiLoop : SynchronizationContext, IDispatcher, IDispatcherPro
 
     public IDispatcher GetForCurrentThread() => this;
     public bool IsDispatchRequired => Thread.CurrentThread != thread;
-    public bool Dispatch(Action action) { queue.Add(action); return true; }
+    /// <summary>Work posted after the loop has ended (late continuations of a finished test) is dropped.</summary>
+    public bool Dispatch(Action action)
+    {
+        try { return queue.TryAdd(action); } catch (InvalidOperationException) { return false; }
+    }
     public bool DispatchDelayed(TimeSpan delay, Action action) { _ = Task.Delay(delay).ContinueWith(_ => Dispatch(action)); return true; }
     public IDispatcherTimer CreateTimer() => throw new NotSupportedException();
     public override void Post(SendOrPostCallback callback, object state) => Dispatch(() => callback(state));

@@ -129,8 +129,6 @@ public class ProductViewModelTests
         // Editing one answer from the product's page; the page follows the stored product.
         var vehicles = new TextFileServiceRepository<Vehicle>(files, "GarageVehicles", 50, v => v.Registration, false);
         var view = new ViewProductViewModel(products.Create(stored), policies, vehicles, products, new VehicleViewModelFactory(new MotViewModelFactory()));
-        var refreshed = 0;
-        view.RefreshRequested += (_, _) => refreshed++;
         var edits = new List<int>();
         view.EditField.Subscribe(edits.Add);
         view.Activate();
@@ -139,7 +137,6 @@ public class ProductViewModelTests
         edit.ProductViewModel.Provider.Value = "Northgate Cover";
         edit.NextStepCommand.Execute(null);
         await Eventually.True(() => view.ProductViewModel.Provider.Value == "Northgate Cover");
-        Assert.True(refreshed > 0);
 
         // Renewing: an answer is needed; a renewal moves the expired date on a year.
         Assert.True(view.ProductViewModel.IsRenewing);

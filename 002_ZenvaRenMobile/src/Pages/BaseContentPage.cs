@@ -69,9 +69,12 @@ namespace ZenvaRen.Mobile.Pages
             return BindingContext as T;
         }
 
-        public void AddToDisposables(IDisposable disposable)
+        public void AddToDisposables(params IDisposable[] disposable)
         {
-            disposables.Add(disposable);
+            foreach (var item in disposable)
+            {
+                disposables.Add(item);
+            }
         }
 
         public void TrackPageView()

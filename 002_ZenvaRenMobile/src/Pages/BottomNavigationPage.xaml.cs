@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using ZenvaRen.Api.SDK.MobileBFF.User;
 using ZenvaRen.Core;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Analytics.Logging;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Container;
 using ZenvaRen.Core.Factories;
@@ -21,7 +20,6 @@ using ZenvaRen.Core.Navigation;
 using ZenvaRen.Core.Notifications;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Core.Services.FeatureProvider;
-using ZenvaRen.Core.Utilities;
 using ZenvaRen.Core.ViewModels.Dashboard;
 using ZenvaRen.Core.ViewModels.ErrorPages;
 using ZenvaRen.Core.ViewModels.MyProducts;
@@ -37,6 +35,7 @@ using ZenvaRen.Mobile.Pages.Rewards;
 using ZenvaRen.Mobile.Pages.Rewards.ErrorPages;
 using ZenvaRen.Mobile.Pages.VehicleResearcher;
 using Page = Microsoft.Maui.Controls.Page;
+using Tab = ZenvaRen.Core.Navigation.Tab;
 
 namespace ZenvaRen.Mobile.Pages
 {
@@ -125,7 +124,7 @@ namespace ZenvaRen.Mobile.Pages
                 IconImageSource = "icon_rewards"
             });
 
-            Children.Add(new NavigationPage(new SettingsPage())
+            Children.Add(new NavigationPage(new SettingsPage(false))
             {
                 Title = Strings.Settings,
                 IconImageSource = "icon_settings"
@@ -325,7 +324,7 @@ namespace ZenvaRen.Mobile.Pages
             }
         }
 
-        public void GoToLoggedInQuotes(PolicyType tab, FetchType fetchType = FetchType.Quotes)
+        public void GoToLoggedInQuotes(PolicyType tab = PolicyType.Car, FetchType fetchType = FetchType.Quotes)
         {
             var page = GetTabRootPage(Tab.Quotes);
             // A fresh QuotesHomePage for the requested policy type is placed at the root of the

@@ -5,7 +5,6 @@ using ZenvaRen.Core.ViewModels.Dashboard.Interfaces;
 using ZenvaRen.Mobile.UIComponents.Cards;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.PlatformConfiguration;
-using Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific;
 using ZenvaRen.Core.Models.Policies;
 
 namespace ZenvaRen.Mobile.Pages;

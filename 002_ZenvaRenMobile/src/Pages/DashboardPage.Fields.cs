@@ -18,8 +18,6 @@ public partial class DashboardPage
     private EmptyStateMessage addDetailsPrompt;
     private EmptyStateMessage goToMyProductsPrompt;
 
-    private ScrollView MainScrollView => ScrollView;
-
     private object LoadReminderTemplate() => ReminderCard(new ReminderComponent(), ReminderComponent.DueDateReminderViewModelProperty);
 
     private object LoadSkeletonReminderTemplate() => ReminderCard(new SkeletonReminderComponent(), SkeletonReminderComponent.DueDateReminderViewModelProperty);

@@ -11,8 +11,6 @@ public partial class DashboardPage : ScrollingPage, IMainTabbedPage
     {
         InitializeComponent();
         NavigationPage.SetHasNavigationBar(this, false);
-        // The gesture recognizer carries the scroll view itself as its command parameter.
-        MainScrollView.GestureRecognizers.Add(new PanGestureRecognizer() { CommandParameter = MainScrollView });
     }
 
     private string pageName = "Quotes Page";

@@ -51,11 +51,6 @@ public class ViewProductViewModel : BaseViewModel
         ViewVehicleHistoryCommand = new BaseCommand(_ => viewVehicleHistory.OnNext(VehicleViewModel?.ConvertToModel()));
     }
 
-    /// <summary>
-    /// Raised when the product or its vehicle was reloaded.
-    /// </summary>
-    public event EventHandler RefreshRequested;
-
     public ProductBaseViewModel ProductViewModel
     {
         get => productViewModel;
@@ -116,20 +111,12 @@ public class ViewProductViewModel : BaseViewModel
     {
         base.OnActivated(disposables);
         var stored = policyRepository.GetByIdObservable(ProductViewModel.Id).Publish().RefCount();
-        disposables.Add(stored.Skip(1).Subscribe(policy =>
-        {
-            ProductViewModel = productViewModelFactory.Create(policy);
-            RefreshRequested?.Invoke(this, EventArgs.Empty);
-        }));
+        disposables.Add(stored.Skip(1).Subscribe(policy => ProductViewModel = productViewModelFactory.Create(policy)));
         disposables.Add(stored.StartWith(ProductViewModel.ConvertToModel())
             .Select(policy => policy.Registration)
             .DistinctUntilChanged()
             .Select(registration => registration == null ? Observable.Return<Vehicle>(null) : vehicleRepository.GetByIdObservable(registration).StartWith((Vehicle)null))
             .Switch()
-            .Subscribe(vehicle =>
-            {
-                VehicleViewModel = vehicle == null ? null : vehicleViewModelFactory.Create(vehicle);
-                RefreshRequested?.Invoke(this, EventArgs.Empty);
-            }));
+            .Subscribe(vehicle => VehicleViewModel = vehicle == null ? null : vehicleViewModelFactory.Create(vehicle)));
     }
 }

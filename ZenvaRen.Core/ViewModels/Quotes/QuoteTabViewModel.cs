@@ -137,6 +137,16 @@ public class QuoteTabViewModel : BaseViewModel
         }
     }
 
+    /// <summary>
+    /// Stops a load under way; the first page loads again when next needed.
+    /// </summary>
+    internal void StopLoading()
+    {
+        loading.Disposable = null;
+        IsLoadingMoreQuotes = false;
+        IsRefreshing = false;
+    }
+
     internal void Load(bool useCache)
     {
         loading.Disposable = pages.First(useCache).Subscribe(page =>

@@ -15,7 +15,8 @@ using ContainerOf = ZenvaRen.Core.Container.Container;
 namespace ZenvaRen.Core.ViewModels.Quotes;
 
 /// <summary>
-/// The signed-in quotes tab: one tab per product, each loaded when first shown.
+/// The signed-in quotes tab: one tab per product, each loaded when first shown; loads stop while
+/// the page is hidden.
 /// </summary>
 public class QuotesHomePageViewModel : BaseAuthenticationPageViewModel
 {
@@ -138,6 +139,13 @@ public class QuotesHomePageViewModel : BaseAuthenticationPageViewModel
             }
         }));
         CurrentTab.EnsureLoaded(useCache);
+        disposables.Add(Disposable.Create(() =>
+        {
+            foreach (var tab in QuoteTabs)
+            {
+                tab.StopLoading();
+            }
+        }));
     }
 
     private void OnLoadFailed(Exception exception)

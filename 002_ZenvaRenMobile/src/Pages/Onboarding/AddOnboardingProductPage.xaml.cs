@@ -11,6 +11,7 @@ using ZenvaRen.Mobile.Converters;
 using ZenvaRen.Mobile.Extensions;
 using ZenvaRen.Mobile.Pages.MyProducts;
 using ZenvaRen.Mobile.UIComponents.Brand;
+using Tab = ZenvaRen.Core.Navigation.Tab;
 
 namespace ZenvaRen.Mobile.Pages.Onboarding;
 

@@ -5,8 +5,6 @@ using ZenvaRen.Core.Services;
 using ZenvaRen.Core.ViewModels;
 using ZenvaRen.Core.ViewModels.Onboarding;
 using ZenvaRen.Core.ViewModels.Onboarding.OnboardingProductCardViewModels;
-using ZenvaRen.Mobile.BackgroundServices;
-using ZenvaRen.Mobile.Models;
 using Microsoft.Maui.Dispatching;
 using System.Reflection.Metadata.Ecma335;
 

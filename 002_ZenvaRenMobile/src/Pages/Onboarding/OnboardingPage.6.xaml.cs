@@ -15,11 +15,6 @@ namespace ZenvaRen.Mobile.Pages.Onboarding;
 
 public partial class OnboardingPage : BaseContentPage
 {
-	public OnboardingPage()
-	{
-		InitializeComponent();
-	}
-
 	private DataTemplate CreateLetsGetStartedTemplate()
 	{
 		// The factory runs once per realized item, so each view gets fresh gesture recognizers.

@@ -8,14 +8,6 @@ namespace ZenvaRen.Mobile.Pages.Onboarding;
 
 public partial class OnboardingPage : BaseContentPage
 {
-	public OnboardingPage()
-	{
-		InitializeComponent();
-
-		// The page view model comes from the app's service container.
-		BindingContext = SMauiApp.DependencyInjectionService.Resolve<OnboardingViewModel>();
-	}
-
 	private DataTemplate CreateNotificationOnboardingTemplate()
 	{
 		return new DataTemplate(() =>

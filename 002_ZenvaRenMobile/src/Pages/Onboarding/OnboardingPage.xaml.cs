@@ -2,21 +2,19 @@ using BrazeAnalytics;
 using CommunityToolkit.Maui.Core.Primitives;
 using CommunityToolkit.Maui.Views;
 using ZenvaRen.Api.SDK.MobileBFF.MetaData;
-using ZenvaRen.Api.SDK.MobileBFF.Policy;
+using ProductType = ZenvaRen.Core.Models.Policies.PolicyType;
 using ZenvaRen.Api.SDK.MobileBFF.Quotes;
 using ZenvaRen.Core.Analytics;
-using ZenvaRen.Core.Analytics.Events;
-using ZenvaRen.Core.Analytics.Events.Collectors;
 using ZenvaRen.Core.Authentication;
 using ZenvaRen.Core.Constants;
 using ZenvaRen.Core.Container;
 using ZenvaRen.Core.Factories;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Core.Models.Policies;
-using ZenvaRen.Core.Navigation.Services;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Core.Services.Repositories;
 using ZenvaRen.Core.ViewModels;
+using ZenvaRen.Core.ViewModels.MyProducts;
 using ZenvaRen.Core.ViewModels.Onboarding;
 using ZenvaRen.Core.ViewModels.Onboarding.OnboardingProductCardViewModels;
 using ZenvaRen.Mobile.Mapping;
@@ -29,6 +27,7 @@ using ZenvaRen.Mobile.Views.Layouts;
 using Microsoft.Extensions.Primitives;
 using System.Reactive.Linq;
 using static ZenvaRen.Core.Analytics.TrackingEvents;
+using ProductListingsViewModel = ZenvaRen.Core.ViewModels.Dashboard.RemindersViewModel;
 
 namespace ZenvaRen.Mobile.Pages.Onboarding;
 
@@ -182,7 +181,7 @@ public partial class OnboardingPage : BaseContentPage
                         }
                     }, error =>
                     {
-                        Navigation.PushAsync(new AddNewProductsPage(addProductsOnFinished: addProductsOnFinished));
+                        Navigation.PushAsync(new AddNewProductsPage(AddNewProductsSource.Onboarding, addProductsOnFinished: addProductsOnFinished));
                     });
 
                 // The polling page is presented after the result subscription is in place, so a
@@ -191,7 +190,7 @@ public partial class OnboardingPage : BaseContentPage
             }
             else
             {
-                await Navigation.PushAsync(new AddNewProductsPage(addProductsOnFinished: addProductsOnFinished));
+                await Navigation.PushAsync(new AddNewProductsPage(AddNewProductsSource.Onboarding, addProductsOnFinished: addProductsOnFinished));
             }
         }));
     }

@@ -17,5 +17,6 @@ public partial class RewardsListPage : BaseAuthenticatedPage, IMainTabbedPage
 	{
 		// InitializeComponent must run first.
 		InitializeComponent();
+		Resources["RewardCardTemplate"] = CreateRewardCardTemplate();
 	}
 }

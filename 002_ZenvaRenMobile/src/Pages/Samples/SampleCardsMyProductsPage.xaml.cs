@@ -1,5 +1,6 @@
 using System.Reactive.Linq;
 using ZenvaRen.Core.ViewModels.Samples;
+using ZenvaRen.Mobile.Extensions;
 using ZenvaRen.Mobile.UIComponents.Cards;
 
 namespace ZenvaRen.Mobile.Pages.Samples;
