@@ -30,8 +30,22 @@ namespace Microsoft.Maui
         {
             Services = CreateMauiApp().Services;
             Application = Services.GetRequiredService<IApplication>();
+            Application.Handler = new ApplicationContextHandler(new MauiContext(Services));
             base.OnCreate();
         }
+    }
+
+    /// <summary>The application's handler: it only carries the app's MauiContext, where animations find their manager.</summary>
+    sealed class ApplicationContextHandler(IMauiContext context) : IElementHandler
+    {
+        public object? PlatformView => null;
+        public IElement? VirtualView { get; private set; }
+        public IMauiContext? MauiContext { get; private set; } = context;
+        public void SetMauiContext(IMauiContext mauiContext) => MauiContext = mauiContext;
+        public void SetVirtualView(IElement view) => VirtualView = view;
+        public void UpdateValue(string property) { }
+        public void Invoke(string command, object? args = null) { }
+        public void DisconnectHandler() => VirtualView = null;
     }
 
     public class MauiAppCompatActivity : AndroidX.AppCompat.App.AppCompatActivity
