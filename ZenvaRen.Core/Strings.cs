@@ -55,7 +55,7 @@ public static partial class Strings
     public const string CompleteFinanceQuote = "Complete your finance quote";
     public const string ContactTitle = "Contact us";
     public const string CurrencyPlaceholder = "£{0}";
-    public const string DashboardAddDetailsForYour = "Add details for your";
+    public const string DashboardAddDetailsForYour = "Add details for your ";
     public const string DashboardPromptNoReminderDatesAddedCallToAction = "Add dates";
     public const string DashboardPromptNoReminderDatesAddedSubtitle = "Add renewal dates so we can remind you in time.";
     public const string DashboardPromptNoReminderDatesAddedTitle = "Your reminders have no dates yet";

@@ -124,9 +124,9 @@ public class MainActivity : MauiAppCompatActivity
 
             if (intent.TryGetNotificationData(out var notificationData))
             {
-                // Only QuoteMatch carries a quote payload. If that content is missing, nothing is
-                // subscribed and the tap is not delivered.
-                if (notificationData.Type == NotificationType.QuoteMatch)
+                // Only QuoteMatch and the car finance quote carry a quote payload. If that content
+                // is missing, nothing is subscribed and the tap is not delivered.
+                if (notificationData.Type is NotificationType.QuoteMatch or NotificationType.MTACarFinanceQuote)
                 {
                     if (intent.TryGetNotificationContent(out string carFinanceQuote))
                     {

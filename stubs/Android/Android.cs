@@ -127,6 +127,8 @@ namespace Android.App
         public static Android.Content.Context Context => current ?? processContext.Value;
         internal static Application? Instance => current;
 
+        internal static void Exit() => current = null;
+
         public virtual void OnCreate() { }
 
         public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback)

@@ -63,6 +63,14 @@ namespace Android.Stubs
             Start(new Intent(Application.Context, launcher) { Action = Intent.ActionMain });
         }
 
+        /// <summary>The app's process ends (swiped away): its Application and activities go, so the next Launch starts it afresh.</summary>
+        public static void Exit()
+        {
+            lock (activities)
+                activities.Clear();
+            Application.Exit();
+        }
+
         /// <summary>Delivers an intent as startActivity does: to its component, else to the app activity whose intent filter matches, else out of the app.</summary>
         public static void Start(Intent intent)
         {

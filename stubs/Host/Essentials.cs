@@ -26,6 +26,8 @@ public static class Essentials
         Set(typeof(Preferences), new PreferencesStandIn(dataFolder));
         Set(typeof(SecureStorage), new SecureStorageStandIn(new Store(Path.Combine(dataFolder, "secure-storage.json"))));
         Set(typeof(FileSystem), new FileSystemStandIn(dataFolder));
+        // Android's MyDocuments is the app's files folder; .NET on Linux reads this variable for it.
+        Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Directory.CreateDirectory(Path.Combine(dataFolder, "files")).FullName);
         Set(typeof(DeviceInfo), new DeviceInfoStandIn());
         Set(typeof(DeviceDisplay), new DeviceDisplayStandIn());
         Set(typeof(AppInfo), new AppInfoStandIn());

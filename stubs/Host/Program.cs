@@ -39,7 +39,11 @@ public sealed class Phone : IAsyncDisposable
     WebApplication servers;
     int externalIntents;
 
-    public UiLoop Loop { get; } = new();
+    /// <summary>The process's one UI thread: a restart of the app in the same process (as tests do) keeps it, since
+    /// what the libraries captured of it lives as long as the process.</summary>
+    static readonly UiLoop MainThread = new();
+
+    public UiLoop Loop => MainThread;
     public Screen Screen { get; private set; }
 
     /// <summary>Starts the servers, the UI thread and the Essentials stand-ins (Preferences and SecureStorage kept in dataFolder), then the app.</summary>
@@ -131,7 +135,7 @@ public sealed class Phone : IAsyncDisposable
 
     public async ValueTask DisposeAsync()
     {
+        AndroidDevice.Exit();
         await servers.DisposeAsync();
-        Loop.Dispose();
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the Android device's screen and touch input, on the console. It prints what the user sees: an
 // open alert, else the sign-in browser, else the top modal page, else the navigation stack top inside the
 // current tab; each label, entry, picker, date, switch, button, tappable view and list item on it is numbered
-// (CollectionView/ListView item templates are realized here, as the platform would). Then tap, type, pick,
+// (CollectionView/ListView item templates are realized here, as the platform would; a carousel shows its current item). Then tap, type, pick,
 // toggle, back and tab act on those numbers. Alerts (DisplayAlert) are routed here and answered by tap/back.
 using System.Collections;
 using System.Linq.Expressions;
@@ -126,6 +126,7 @@ public sealed class Screen(UiLoop loop)
             Add($"[tap] {Name(view, Texts(view))}{Off(view)}", view);
             quiet = true;
         }
+        if (node is RefreshView pull) Add("[pull to refresh]", pull);
         switch (node)
         {
             case Label label:
@@ -145,6 +146,12 @@ public sealed class Screen(UiLoop loop)
                 return;
             case Switch toggle:
                 Add($"[switch] {(toggle.IsToggled ? "on" : "off")}", toggle);
+                return;
+            case CarouselView carousel when carousel.ItemsSource?.Cast<object>().ElementAtOrDefault(carousel.Position) is { } shown:
+                Item(carousel, carousel.ItemTemplate, shown, quiet);
+                return;
+            case IndicatorView indicator:
+                Add($"[indicator] {indicator.Position + 1} of {indicator.Count}", null);
                 return;
             case ItemsView list:
                 WalkItems(list, list.ItemsSource, list.ItemTemplate, list is GroupableItemsView { IsGrouped: true } g ? g : null,
@@ -285,6 +292,9 @@ public sealed class Screen(UiLoop loop)
                 break;
             case ListItem item:
                 item.List.SelectedItem = item.Item;
+                break;
+            case RefreshView pull:
+                pull.IsRefreshing = true;
                 break;
             case AlertButton button:
                 Answer(button.Alert, button.Answer);

@@ -123,7 +123,7 @@ internal static class Rest
             return Results.Json(new
             {
                 MinimumPremium = Round(premium * 0.85), MaximumPremium = Round(premium * 1.2),
-                ConfidenceLevel = Math.Min(95, 50 + Math.Min(body.YearsNoClaimsBonus, 5) * 7 + (body.Age >= 25 ? 10 : 0)),
+                ConfidenceLevel = 1 + Math.Min(body.YearsNoClaimsBonus, 5) * 3 / 5 + (body.Age >= 25 ? 1 : 0), // 1 (low) to 5 (high)
             });
         });
 

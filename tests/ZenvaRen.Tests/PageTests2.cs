@@ -197,6 +197,7 @@ public class PageTests2(PageFixture fixture) : IClassFixture<PageFixture>
         await fixture.Loop.Run(() => viewModel.GetQuote.Execute(null));
 
         Assert.False(viewModel.Registration.IsValid);
+        Assert.Contains(page.GetVisualTreeDescendants().OfType<ErrorMessage>(), error => error.IsVisible && error.ErrorText == Strings.EnterYourAge);
         Assert.Empty(page.Navigation.ModalStack);
     }
 

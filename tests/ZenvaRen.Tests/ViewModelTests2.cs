@@ -441,5 +441,15 @@ public class ServerViewModelTests : IClassFixture<StandInServersFixture>
         unavailable.Activate();
         await Eventually.True(() => errors.Count == 1);
         Assert.True(ended.IsExpired);
+
+        // The BFF failing leaves the list empty, so the page shows its empty view.
+        var failing = new RewardsListPageViewModel(authentication,
+            new ConcurrentMonitorableFactory<Unit, RewardClaimsAndGifts>(_ => new RewardsQuoteStatusAndGiftsMonitorableOperation(new MobileBFFService("key",
+                () => Task.FromResult(fixture.AccessToken), new MobileBFFApi(new HttpClient { BaseAddress = new Uri(fixture.Url + "/none") }, "1.0")), authentication, analytics)),
+            new TextFileServiceCacheRepository<RewardClaimsAndGifts>(new MemoryFiles(), "rewardClaimsAndGifts.json", _ => TimeSpan.FromHours(24)),
+            new RewardClaimGroupViewModelFactory(claims));
+        failing.Activate();
+        await Eventually.True(() => failing.RewardClaimGroups != null);
+        Assert.Empty(failing.RewardClaimGroups);
     }
 }

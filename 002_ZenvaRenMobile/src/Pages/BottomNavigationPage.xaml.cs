@@ -489,6 +489,8 @@ namespace ZenvaRen.Mobile.Pages
                 // lookup above is still pending or has failed.
                 Navigation.ChangeNavigationRootPage(GetTabRootPage(Tab.Quotes).Navigation, new QuotesHomePage(PolicyType.Car, FetchType.Quotes));
                 Navigation.ChangeNavigationRootPage(GetTabRootPage(Tab.Rewards).Navigation, new RewardsListPage());
+                // The tab on show has a new root that was never selected: it appears now.
+                OnCurrentPageChanged();
             }
 
         }

@@ -11,7 +11,8 @@ public enum MonthlyRewardStatus
     Expired,
     Inactive,
     ReadyToActivate,
-    Redeemed
+    Redeemed,
+    Missed
 }
 
 /// <summary>

@@ -187,8 +187,8 @@ public class DashboardViewModel : BaseViewModel
         {
             reminder.Dispose();
         }
-        reminders.ForEach(reminder => reminder.Activate());
         SortedReminders = reminders;
+        reminders.ForEach(reminder => reminder.Activate());
     }
 
     private ToolViewModel WebTool(ToolVariants toolType, WebAboutItem item, string description)

@@ -88,7 +88,7 @@ public class DueDateReminderFactory : IFactory<List<DueDateReminderViewModel>, L
             Type = type,
             Urgency = Urgency.Loading,
             ReminderTitle = type.GetProductName(),
-            SkeletonTitle = $"{Strings.DashboardAddDetailsForYour} {type.GetProductName().ToLowerInvariant()}",
+            SkeletonTitle = type.GetProductName().ToLowerInvariant(),
             Value = Identity(policy)
         };
     }

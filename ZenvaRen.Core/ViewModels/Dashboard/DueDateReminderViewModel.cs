@@ -34,7 +34,7 @@ public class DueDateReminderViewModel : BaseViewModel
     public string ReminderTitle { get; init; }
 
     /// <summary>
-    /// The title while no date is known, e.g. "Add details for your car insurance".
+    /// The product named while no date is known ("car insurance"); the card puts it after "Add details for your".
     /// </summary>
     public string SkeletonTitle { get; init; }
 

@@ -61,7 +61,8 @@ public class RemindersViewModel : BaseViewModel
         {
             reminder.Dispose();
         }
-        next.ForEach(reminder => reminder.Activate());
+        // Activated once shown: a card subscribes to its reminder when its IsActive turns true.
         Reminders = next;
+        next.ForEach(reminder => reminder.Activate());
     }
 }

@@ -111,7 +111,8 @@ public class ViewProductViewModel : BaseViewModel
     {
         base.OnActivated(disposables);
         var stored = policyRepository.GetByIdObservable(ProductViewModel.Id).Publish().RefCount();
-        disposables.Add(stored.Skip(1).Subscribe(policy => ProductViewModel = productViewModelFactory.Create(policy)));
+        // The stored copy is shown on every activation: an edit saved on a page above shows when this one is back.
+        disposables.Add(stored.Subscribe(policy => ProductViewModel = productViewModelFactory.Create(policy)));
         disposables.Add(stored.StartWith(ProductViewModel.ConvertToModel())
             .Select(policy => policy.Registration)
             .DistinctUntilChanged()

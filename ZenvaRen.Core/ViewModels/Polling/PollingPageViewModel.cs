@@ -21,7 +21,11 @@ public class PollingPageViewModel : BaseViewModel
     {
         this.progress = progress;
         this.message = message;
-        this.promotion = promotion;
+        // The caller may share this source with its own wait and start it before the page shows,
+        // so it is followed from here and the current question is replayed when the page appears.
+        var questions = promotion.Replay(1);
+        questions.Connect();
+        this.promotion = questions;
     }
 
     public string WorkingMessage

@@ -49,7 +49,7 @@ public class QuotesHomePageViewModel : BaseAuthenticationPageViewModel
         : base(authenticationService)
     {
         this.featureProvider = featureProvider;
-        useCache = fetchType == FetchType.CacheFirst;
+        useCache = fetchType != FetchType.Remote;
         UpdateAppCommand = new NamedCommand(Strings.UpdateApp, _ => openUrl.OnNext(WebLinks.AppStore));
         QuoteTabs = new List<QuoteTabViewModel>
         {

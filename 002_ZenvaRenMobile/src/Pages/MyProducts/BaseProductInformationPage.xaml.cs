@@ -86,8 +86,10 @@ public partial class BaseProductInformationPage : ScrollingPage
                 // this one first.
                 onSaveMonitorableSubscription = monitorable.Result.ObserveOn(SynchronizationContext.Current).Subscribe(value =>
                 {
+                    _ = pollingPage.Navigation.PopModalAsync(false);
                 }, error =>
                 {
+                    PollingPage_OnError(parameters, pollingPage, () => ViewModel.NextStepCommand.Execute(null));
                 }, () =>
                 {
                 });

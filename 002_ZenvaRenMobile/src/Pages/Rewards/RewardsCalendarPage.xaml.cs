@@ -3,7 +3,6 @@ using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.ViewModels.Rewards;
 using ZenvaRen.Mobile.Extensions;
 using System.Reactive.Linq;
-using ZenvaRen.Core;
 using ZenvaRen.Core.Models;
 using ZenvaRen.Core.Models.Rewards;
 using ZenvaRen.Core.ViewModels;

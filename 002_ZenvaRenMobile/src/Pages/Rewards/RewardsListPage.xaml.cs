@@ -1,3 +1,4 @@
+using System.Reactive.Linq;
 using CommunityToolkit.Maui.Extensions;
 using CommunityToolkit.Maui.Views;
 using ZenvaRen.Core.Models.Policies;
@@ -18,5 +19,15 @@ public partial class RewardsListPage : BaseAuthenticatedPage, IMainTabbedPage
 		// InitializeComponent must run first.
 		InitializeComponent();
 		Resources["RewardCardTemplate"] = CreateRewardCardTemplate();
+		// As RewardsPage: the subscription exists before the page first appears.
+		OnReappearing();
+	}
+
+	protected override void OnReappearing()
+	{
+		base.OnReappearing();
+		// A tapped reward opens its calendar.
+		AddToDisposables(GetViewModel<RewardsListPageViewModel>().ShouldGoToClaimPage.ObserveOn(SynchronizationContext.Current)
+			.Subscribe(claim => Navigation.PushAsync(new RewardsCalendarPage(claim))));
 	}
 }
