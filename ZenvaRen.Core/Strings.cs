@@ -261,7 +261,7 @@ public static partial class Strings
     public const string RunningCostsSummaryCalculationTypeToggleToMonthly = "Show monthly";
     public const string RunningCostsSummaryChangeMileage = "Change mileage";
     public const string RunningCostsSummaryMileageSentencePart1 = "Based on ";
-    public const string RunningCostsSummaryMileageSentencePart2 = " miles a year";
+    public const string RunningCostsSummaryMileageSentencePart2 = " a year";
     public const string RunningCostsSummaryMonthlyTitle = "Monthly running costs";
     public const string RunningCostsTaxAttribute = "Tax";
     public const string RunningCostsTaxDescriptionPrelude = "What vehicle tax costs: ";

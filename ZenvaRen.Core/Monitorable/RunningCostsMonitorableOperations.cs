@@ -76,8 +76,8 @@ public class RunningCostsMonitorableOperation : MonitorableOperation<RunningCost
 }
 
 /// <summary>
-/// The vehicle details, then, for a vehicle that has them, its running costs at the default
-/// mileage. When the running costs fail the vehicle comes without them, and the page offers a retry.
+/// The vehicle details, then, for a vehicle that has them, its running costs at the mileage last
+/// picked. When the running costs fail the vehicle comes without them, and the page offers a retry.
 /// </summary>
 public class RunningCostsAndVehicleDetailsAggregateMonitorableOperation : MonitorableOperation<Vehicle>
 {
@@ -100,7 +100,11 @@ public class RunningCostsAndVehicleDetailsAggregateMonitorableOperation : Monito
             try
             {
                 vehicle.RunningCosts = await new RunningCostsMonitorableOperation(
-                    new RunningCostsMonitorableOperationPayload { VehicleRegistration = vehicle.Registration ?? registration }).Result;
+                    new RunningCostsMonitorableOperationPayload
+                    {
+                        VehicleRegistration = vehicle.Registration ?? registration,
+                        AnnualMileage = Container.Container.Current.Resolve<IAppConfig>().RunningCostsMileagePickerSelectedOption
+                    }).Result;
             }
             catch (Exception)
             {

@@ -76,7 +76,11 @@ public enum AuthorizationStatus
 {
     Denied,
     Allowed,
-    Authorized
+
+    /// <summary>
+    /// The same state as Allowed: the settings page checks for Authorized, Android reports Allowed.
+    /// </summary>
+    Authorized = Allowed
 }
 
 public interface IRatingAlertProvider

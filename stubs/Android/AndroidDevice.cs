@@ -58,6 +58,8 @@ namespace Android.Stubs
                 var type = Components<Application>().Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
                 var application = (Application)Activator.CreateInstance(type, IntPtr.Zero, JniHandleOwnership.DoNotTransfer)!;
                 application.OnCreate();
+                // FCM registers the started app and hands it its token.
+                Firebase.Messaging.FirebaseMessagingService.DeliverNewToken("fcm-" + Guid.NewGuid().ToString("N"));
             }
             var launcher = Components<Activity>().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Start(new Intent(Application.Context, launcher) { Action = Intent.ActionMain });
@@ -100,10 +102,15 @@ namespace Android.Stubs
                 activities.Remove(activity);
         }
 
+        /// <summary>Raised for each call as it is recorded (a host can print it).</summary>
+        public static event Action<SdkCall>? Recorded;
+
         internal static void Record(string sdk, string method, params object?[] args)
         {
+            var call = new SdkCall(sdk, method, args);
             lock (calls)
-                calls.Add(new SdkCall(sdk, method, args));
+                calls.Add(call);
+            Recorded?.Invoke(call);
         }
 
         static Assembly AppAssembly => Components<Application>().FirstOrDefault()?.Assembly ?? Assembly.GetEntryAssembly()!;

@@ -1,6 +1,6 @@
 // Stand-in for Google Play services, Firebase and Play Core as the app calls them: calls are recorded in
-// AndroidDevice.Calls; remote config answers its defaults (no config server here); a dynamic link is read from the long
-// link itself; FirebaseMessagingService.Deliver hands a data message to the app's messaging service; the in-app
+// AndroidDevice.Calls; remote config fetches ZENVAREN_REMOTE_CONFIG's values, else answers its defaults; a dynamic link
+// is read from the long link itself; FirebaseMessagingService.Deliver hands a data message to the app's messaging service; the in-app
 // review flow is requested and launched.
 using System;
 using System.Collections.Concurrent;
@@ -152,12 +152,13 @@ namespace Firebase.Messaging
 
 namespace Firebase.RemoteConfig
 {
-    /// <summary>No config server is reachable: fetches bring nothing, so the getters answer the defaults set (or false, 0, "").</summary>
+    /// <summary>The config server's values are ZENVAREN_REMOTE_CONFIG's (key=value,...): a fetch activates them, else the getters answer the defaults set (or false, 0, "").</summary>
     public sealed class FirebaseRemoteConfig : Java.Lang.Object
     {
         static readonly FirebaseRemoteConfig instance = new();
         static readonly string[] trueValues = { "1", "true", "t", "yes", "y", "on" };
         readonly ConcurrentDictionary<string, string> defaults = new();
+        Dictionary<string, string> activated = new();
 
         FirebaseRemoteConfig() { }
 
@@ -181,14 +182,16 @@ namespace Firebase.RemoteConfig
             return Android.Gms.Tasks.Task.Completed(null);
         }
 
-        /// <summary>Completes with false: nothing new was activated.</summary>
+        /// <summary>Activates the server's values; completes with whether there were any.</summary>
         public Android.Gms.Tasks.Task FetchAndActivate()
         {
             AndroidDevice.Record(nameof(FirebaseRemoteConfig), nameof(FetchAndActivate));
-            return Android.Gms.Tasks.Task.Completed(false);
+            activated = (Environment.GetEnvironmentVariable("ZENVAREN_REMOTE_CONFIG") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries)
+                .Select(p => p.Split('=', 2)).ToDictionary(p => p[0].Trim(), p => p.ElementAtOrDefault(1)?.Trim() ?? "");
+            return Android.Gms.Tasks.Task.Completed(activated.Count > 0);
         }
 
-        string Value(string key) => defaults.GetValueOrDefault(key) ?? "";
+        string Value(string key) => activated.GetValueOrDefault(key) ?? defaults.GetValueOrDefault(key) ?? "";
     }
 
     public sealed class FirebaseRemoteConfigSettings : Java.Lang.Object

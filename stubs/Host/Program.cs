@@ -17,6 +17,9 @@ public static class Program
 {
     public static async Task Main()
     {
+        // What the app tells the SDKs (analytics, Braze, FCM topics) and its App Center provider's trace, as it happens.
+        AndroidDevice.Recorded += call => Console.WriteLine($"[sdk] {call}");
+        System.Diagnostics.Trace.Listeners.Add(new System.Diagnostics.ConsoleTraceListener());
         await using var phone = await Phone.StartAsync(Environment.GetEnvironmentVariable("ZENVAREN_HOST_DATA") ?? Path.Combine(AppContext.BaseDirectory, "device-data"));
         Console.Write(await phone.Screen.SettledAsync(untilApp: true));
         while (Console.ReadLine() is { } line)
@@ -33,7 +36,7 @@ public sealed class Phone : IAsyncDisposable
 {
     public const string Commands = """
         commands: tap N | type N TEXT | pick N ITEM | toggle N | back | tab NAME | open URI | notifications
-                  tapnotification N | push KEY=VALUE... | sleep | resume | wait SECONDS | quit
+                  tapnotification N | push KEY=VALUE... | permission allow|deny | sleep | resume | wait SECONDS | quit
         """;
 
     WebApplication servers;
@@ -46,11 +49,11 @@ public sealed class Phone : IAsyncDisposable
     public UiLoop Loop => MainThread;
     public Screen Screen { get; private set; }
 
-    /// <summary>Starts the servers, the UI thread and the Essentials stand-ins (Preferences and SecureStorage kept in dataFolder), then the app.</summary>
+    /// <summary>Starts the servers, the UI thread and the Essentials stand-ins (the servers' tokens, Preferences and SecureStorage kept in dataFolder), then the app.</summary>
     public static async Task<Phone> StartAsync(string dataFolder)
     {
         var phone = new Phone();
-        phone.servers = await StandIn.StartAsync("http://127.0.0.1:0");
+        phone.servers = await StandIn.StartAsync("http://127.0.0.1:0", dataFolder);
         Environment.SetEnvironmentVariable("ZENVAREN_ENDPOINT_BASE", phone.servers.Urls.Single());
         Console.WriteLine($"[device] stand-in servers on {phone.servers.Urls.Single()}; device data in {dataFolder}");
         DispatcherProvider.SetCurrent(phone.Loop);
@@ -101,6 +104,12 @@ public sealed class Phone : IAsyncDisposable
                     var posted = NotificationManager.FromContext(Android.App.Application.Context).Posted;
                     notes = string.Concat(posted.Select((p, i) => $"{i + 1,3}. [notification] {p.Notification.Title}: {p.Notification.Text}\n"));
                     notes = posted.Count == 0 ? "no notifications\n" : notes;
+                    break;
+                case "permission":
+                    // The user's answer at the system's notification prompt, and the app's switch in the system settings.
+                    var allow = command[1] == "allow";
+                    AndroidDevice.PermissionAnswer = _ => allow;
+                    _ = allow ? AndroidDevice.GrantedPermissions.Add(Android.Manifest.Permission.PostNotifications) : AndroidDevice.GrantedPermissions.Remove(Android.Manifest.Permission.PostNotifications);
                     break;
                 case "tapnotification":
                     var manager = NotificationManager.FromContext(Android.App.Application.Context);

@@ -1,7 +1,7 @@
 // Stand-in for the app's OpenID Connect sign-in server (authorization code flow with PKCE, as
 // IdentityModel.OidcClient drives it): discovery, jwks, authorize (a sign-in form for the seeded test
 // users), token (code and refresh), userinfo and end session. Access tokens it issues are the bearer
-// tokens the other stand-ins accept; id_tokens are RS256-signed with a key made at start.
+// tokens the other stand-ins accept; id_tokens are RS256-signed with a key made at start or kept in the data folder.
 using System.Buffers.Text;
 using System.Net;
 using System.Security.Cryptography;
@@ -55,6 +55,7 @@ internal static class Oidc
             {
                 foreach (var entry in store.Where(e => sid != null && e.Value.Sid == sid)) store.TryRemove(entry.Key, out _);
             }
+            state.Save();
             string after = request.Query["post_logout_redirect_uri"];
             return string.IsNullOrEmpty(after) ? Results.Content("You are signed out.") : Results.Redirect(WithQuery(after, ("state", request.Query["state"])));
         });
@@ -139,6 +140,7 @@ internal static class Oidc
         {
             state.RefreshTokens[refresh = State.NewToken()] = grant with { Expires = now.AddDays(30) };
         }
+        state.Save();
         var claims = new Dictionary<string, object>
         {
             ["iss"] = Base(context.Request), ["sub"] = grant.User.Sub, ["aud"] = grant.ClientId, ["iat"] = now.ToUnixTimeSeconds(),

@@ -1,7 +1,8 @@
 // Stand-in for the app's back ends (MobileBFF GraphQL, quick quote, indicative price, vehicle value,
 // running costs, car finance, Braze JWT, Santa competition) and its OpenID Connect sign-in server, all on
 // one 127.0.0.1 address. Answers are computed from each request; per-user data lives in memory, seeded
-// from seed.json. This file: start-up, the in-memory state and the shared calculations.
+// from seed.json; given a data folder, the signing key and the issued tokens are kept there across runs.
+// This file: start-up, the in-memory state and the shared calculations.
 using System.Buffers.Text;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -18,9 +19,9 @@ public static class StandIn
 {
     /// <summary>
     /// Starts every stand-in on url, which must be on 127.0.0.1. Port 0 picks a free port; the bound
-    /// address is then in the returned app's Urls.
+    /// address is then in the returned app's Urls. With a dataFolder, tokens issued in one run are good in the next.
     /// </summary>
-    public static async Task<WebApplication> StartAsync(string url)
+    public static async Task<WebApplication> StartAsync(string url, string dataFolder = null)
     {
         if (new Uri(url).Host != "127.0.0.1")
         {
@@ -35,7 +36,7 @@ public static class StandIn
             o.SerializerOptions.DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull;
         });
         var app = builder.Build();
-        var state = new State();
+        var state = new State(dataFolder);
         Oidc.Map(app, state);
         Rest.Map(app, state);
         MobileBff.Map(app, state);
@@ -91,8 +92,10 @@ internal sealed class State
     public readonly ConcurrentDictionary<string, Grant> Codes = new(), AccessTokens = new(), RefreshTokens = new();
     public readonly ConcurrentDictionary<string, Job> Jobs = new(StringComparer.OrdinalIgnoreCase);
     public readonly ConcurrentDictionary<string, bool> SantaEntries = new();
+    private readonly string file;
+    private readonly JsonSerializerOptions saving;
 
-    public State()
+    public State(string folder = null)
     {
         using var stream = typeof(State).Assembly.GetManifestResourceStream("seed.json");
         var seed = JsonNode.Parse(stream);
@@ -117,6 +120,35 @@ internal sealed class State
             }
             Users.Add(user);
         }
+        if (folder == null) return;
+        file = Path.Combine(folder, "servers.json");
+        saving = new JsonSerializerOptions { Converters = { new UserBySub(this) } };
+        if (!File.Exists(file)) return;
+        var saved = JsonSerializer.Deserialize<Saved>(File.ReadAllText(file), saving);
+        Key.ImportFromPem(saved.Key);
+        foreach (var (token, grant) in saved.AccessTokens) AccessTokens[token] = grant;
+        foreach (var (token, grant) in saved.RefreshTokens) RefreshTokens[token] = grant;
+    }
+
+    private sealed record Saved(string Key, IDictionary<string, Grant> AccessTokens, IDictionary<string, Grant> RefreshTokens);
+
+    /// <summary>A grant's user is kept as its sub.</summary>
+    private sealed class UserBySub(State state) : JsonConverter<User>
+    {
+        public override User Read(ref Utf8JsonReader reader, Type type, JsonSerializerOptions options)
+        {
+            var sub = reader.GetString();
+            return state.Users.First(u => u.Sub == sub);
+        }
+
+        public override void Write(Utf8JsonWriter writer, User user, JsonSerializerOptions options) => writer.WriteStringValue(user.Sub);
+    }
+
+    /// <summary>Writes the signing key and the issued access and refresh tokens to the data folder, when there is one.</summary>
+    public void Save()
+    {
+        if (file == null) return;
+        lock (file) File.WriteAllText(file, JsonSerializer.Serialize(new Saved(Key.ExportRSAPrivateKeyPem(), AccessTokens, RefreshTokens), saving));
     }
 
     public User UserByEmail(string email) => Users.FirstOrDefault(u => string.Equals(u.Email, email?.Trim(), StringComparison.OrdinalIgnoreCase));
@@ -131,7 +163,7 @@ internal sealed class State
 
     public static string NewToken() => Base64Url.EncodeToString(RandomNumberGenerator.GetBytes(32));
 
-    /// <summary>An RS256 JWT signed with this run's key (published in jwks).</summary>
+    /// <summary>An RS256 JWT signed with the key published in jwks.</summary>
     public string Jwt(object payload)
     {
         static string Part(object o) => Base64Url.EncodeToString(JsonSerializer.SerializeToUtf8Bytes(o));
@@ -189,9 +221,9 @@ internal static class Calc
     }
 
     /// <summary>
-    /// The vehicle a registration names, or null when it is malformed. Current-style plates date the
-    /// vehicle by their age identifier (12 = March 2012, 62 = September 2012); the rest is derived from a
-    /// hash of the plate.
+    /// The vehicle a registration names, or null when it is malformed or not issued yet. Current-style plates
+    /// date the vehicle by their age identifier (12 = March 2012, 62 = September 2012); the rest is derived
+    /// from a hash of the plate.
     /// </summary>
     public static Vehicle Vehicle(string registration, string kind = "car")
     {
@@ -202,7 +234,7 @@ internal static class Calc
         var n = age.Success ? int.Parse(age.Groups[1].Value) : -1;
         var first = n < 0 ? new DateTime(2004 + (int)(h % 15), 1 + (int)(h / 15 % 12), 1)
             : n < 50 ? new DateTime(2000 + n, 3, 1) : new DateTime(1950 + n, 9, 1);
-        if (first > DateTime.UtcNow) first = new DateTime(DateTime.UtcNow.Year - 1, first.Month, 1);
+        if (first > DateTime.UtcNow) return null;
         var table = kind == "van" ? Vans : kind == "motorbike" ? Bikes : Cars;
         var (make, model, price) = table[h % table.Length];
         var fuel = kind == "motorbike" ? "Petrol" : new[] { "Petrol", "Diesel", "Hybrid", "Electric" }[h / 7 % 4];

@@ -61,7 +61,7 @@ public class JobIndicativePriceTests(ITestOutputHelper output)
         await Do("wait 4");
     }
 
-    [Fact(Skip = "Passes alone; after other app starts in the same test process a static the app keeps from an earlier start takes part of this flow (see the closing note)")]
+    [Fact]
     public async Task The_price_range_and_confidence_show_and_the_car_finance_quote_arrives_for_CarFinanceResultPage()
     {
         await Start();

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Android.Stubs;
 using ZenvaRen.Host;
 using Xunit;
 
@@ -16,6 +17,8 @@ public class JobProductsTests
     private static async Task<Phone> Start(string folder)
     {
         File.WriteAllText(Path.Combine(folder, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
+        // Notifications not allowed yet (other tests grant it on the same device), so the last question offers them.
+        AndroidDevice.GrantedPermissions.Remove(Android.Manifest.Permission.PostNotifications);
         var phone = await Phone.StartAsync(folder);
         await phone.Screen.SettledAsync(untilApp: true);
         return phone;
@@ -35,7 +38,7 @@ public class JobProductsTests
     private static string Element(string screen, string text)
         => Regex.Match(screen, $@"^\s*(\d+)\. .*{Regex.Escape(text)}", RegexOptions.Multiline).Groups[1].Value;
 
-    [Fact(Skip = "Passes alone; after other app starts in the same test process a static the app keeps from an earlier start takes part of this flow (see the closing note)")]
+    [Fact]
     public async Task Dashboard_taps_go_where_they_say_and_products_are_added_viewed_edited_deleted_and_kept_after_a_restart()
     {
         var folder = Directory.CreateTempSubdirectory().FullName;
@@ -85,5 +88,26 @@ public class JobProductsTests
         var stored = File.ReadAllText(Path.Combine(folder, "files", "policies.json"));
         Assert.Contains("\"Provider\":\"Away\"", stored);
         Assert.DoesNotContain("AB12CDE", stored);
+    }
+
+    [Fact]
+    public async Task A_pet_policy_past_its_date_is_renewed_a_year_on_and_its_pets_are_edited()
+    {
+        var folder = Directory.CreateTempSubdirectory().FullName;
+        var expired = DateTime.Today.AddDays(-3);
+        File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "files")).FullName, "policies.json"),
+            $$"""[{"Id":"p1","PolicyType":6,"ExpiryDate":"{{expired:yyyy-MM-dd}}T00:00:00","Provider":"Pawsure","PetNames":"Rex"}]""");
+        await using var phone = await Start(folder);
+
+        var screen = await Run(phone, "tab Rem");
+        Assert.Contains("== ProductRenewalPage ==", screen = await Run(phone, $"tap {Element(screen, "View details")}"));
+        Assert.Contains("Choose an answer", screen = await Run(phone, $"tap {Element(screen, "Continue")}"));
+        screen = await Run(phone, $"tap {Element(screen, "Yes, my pet insurance")}");
+        screen = await Run(phone, $"tap {Element(screen, "Continue")}", "tap 2");
+        Assert.Contains($"Policy expiry date / {expired.AddYears(1):dd/MM/yyyy}", screen);
+
+        // The pets' names are the pet form's first question.
+        Assert.Contains("2 pets / Rex, Tom", await Run(phone, "tap 1", "type 2 Rex, Tom", "tap 5"));
+        Assert.Contains("\"PetNames\":\"Rex, Tom\"", File.ReadAllText(Path.Combine(folder, "files", "policies.json")));
     }
 }

@@ -14,10 +14,11 @@ public class JobQuickQuoteTests(ITestOutputHelper output) : IAsyncLifetime
 {
     private Phone phone;
     private string screen;
+    private string data;
 
     public async Task InitializeAsync()
     {
-        var data = Directory.CreateTempSubdirectory().FullName;
+        data = Directory.CreateTempSubdirectory().FullName;
         File.WriteAllText(Path.Combine(data, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
         phone = await Phone.StartAsync(data);
         screen = await phone.Screen.SettledAsync(untilApp: true);
@@ -63,6 +64,11 @@ public class JobQuickQuoteTests(ITestOutputHelper output) : IAsyncLifetime
         Assert.Contains("== CarQQRequestPage", await Do("tap", "Continue"));
         await Do("type", "[entry", "KT17 LMN");
         Assert.Contains("Does your insurance renew by itself?", await Do("tap", "Get quote"));
+        Assert.Contains("Want a reminder before the MOT is due?", await Do("tap", "[button] Yes"));
+        // The yes is recorded: the question is answered and notifications are on.
+        var answered = File.ReadAllText(Path.Combine(data, "preferences.json"));
+        Assert.Contains("\"HasAnsweredAutoRenewalQuestion\":\"True\"", answered);
+        Assert.Contains("\"AllNotificationsAllowed\":\"True\"", answered);
 
         var result = await PastPolling();
 

@@ -80,13 +80,14 @@ public class JobQuotesTests
             Assert.Contains("AB12CDE", await Until(first, await first.CommandAsync("tab Quotes"), s => s.Contains("AB12CDE")));
         }
 
+        File.Delete(Path.Combine(folder, "servers.json")); // the sign-in server forgets the last start's tokens
         await using var phone = await Phone.StartAsync(folder);
         await phone.Screen.SettledAsync(untilApp: true);
         var screen = await phone.CommandAsync("tab Quotes");
         Assert.Contains("AB12CDE", screen);
         Assert.True(File.Exists(Path.Combine(folder, "files", "carQuotes.json")));
 
-        // Home is not cached: the stand-in server of this start refuses the last start's token.
+        // Home is not cached: the stand-in server refuses the forgotten token.
         screen = await Until(phone, await Tap(phone, screen, "[tap] Home"), s => s.Contains("QuickQuotesHomePage"));
         Assert.Contains("== QuickQuotesHomePage ==", screen);
     }

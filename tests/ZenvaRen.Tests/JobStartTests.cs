@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Android.Stubs;
 using ZenvaRen.Host;
 using Xunit;
 
@@ -85,11 +86,14 @@ public class JobStartTests
             Assert.Contains("alex@example.com", Token(folder));
         }
 
+        var calls = AndroidDevice.Calls.Count;
         (phone, _) = await Start(folder);
         await using (phone)
         {
-            Assert.Contains("== QuotesHomePage ==", await phone.CommandAsync("tab Quotes"));
+            // A pull refreshes from the BFF, which takes the kept token; the start changed Braze's user with it.
+            Assert.Contains("== QuotesHomePage ==", await Tap(phone, await phone.CommandAsync("tab Quotes"), "[pull to refresh]"));
             Assert.Contains("== RewardsListPage ==", await phone.CommandAsync("tab Rewards"));
+            Assert.Contains(AndroidDevice.Calls.Skip(calls), c => c.ToString().StartsWith("Braze.ChangeUser(1001, ey"));
         }
     }
 

@@ -14,6 +14,8 @@ using Xunit;
 
 namespace ZenvaRen.Tests.Platforms;
 
+/// <summary>These post and grant on the device stand-in the app-starting tests use, so they join their collection.</summary>
+[Collection("Container.Current")]
 public class PlatformTests
 {
     [Fact]

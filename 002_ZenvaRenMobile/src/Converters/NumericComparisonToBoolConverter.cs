@@ -7,7 +7,13 @@ namespace ZenvaRen.Mobile.Converters
 {
     public enum NumericComparisonType
     {
-        IsEqualTo
+        IsEqualTo,
+        IsNotEqualTo,
+
+        /// <summary>
+        /// ComparisonNumber is less than the number, e.g. the second pet's entry shows for more than 1 pet.
+        /// </summary>
+        IsLessThan
     }
 
     /// <summary>
@@ -22,7 +28,12 @@ namespace ZenvaRen.Mobile.Converters
         public NumericComparisonType ComparisonType { get; set; }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
-            value is int number && ComparisonType == NumericComparisonType.IsEqualTo && number == ComparisonNumber;
+            value is int number && ComparisonType switch
+            {
+                NumericComparisonType.IsEqualTo => number == ComparisonNumber,
+                NumericComparisonType.IsNotEqualTo => number != ComparisonNumber,
+                _ => ComparisonNumber < number,
+            };
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
             throw new NotSupportedException();

@@ -12,7 +12,14 @@ public enum MonthlyRewardStatus
     Inactive,
     ReadyToActivate,
     Redeemed,
-    Missed
+    Missed,
+
+    /// <summary>
+    /// States the sample reward cards show; the rewards pages never set them.
+    /// </summary>
+    Claimed,
+    NotEligible,
+    Locked
 }
 
 /// <summary>

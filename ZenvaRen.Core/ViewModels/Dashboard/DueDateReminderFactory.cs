@@ -97,7 +97,7 @@ public class DueDateReminderFactory : IFactory<List<DueDateReminderViewModel>, L
     {
         var type = Type(policy.PolicyType, kind, true);
         var urgency = dueDate.Date > DateTime.Today.AddDays(UrgentWithinDays) ? Urgency.Low
-            : dueDate.Date < DateTime.Today && kind == DateKind.Expiry && IsVehicle(policy.PolicyType) ? Urgency.CarExpired
+            : dueDate.Date < DateTime.Today && kind == DateKind.Expiry ? Urgency.CarExpired
             : Urgency.High;
         var link = Link(policy.PolicyType, kind);
         var callToAction = CallToAction(kind);

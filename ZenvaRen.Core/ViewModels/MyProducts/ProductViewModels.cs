@@ -149,11 +149,15 @@ public class BreakdownCoverProductViewModel : DatedProductViewModel
 /// <summary>
 /// Pet insurance and the pets it covers.
 /// </summary>
-public class PetProductViewModel : DatedProductViewModel
+public class PetProductViewModel : ProductBaseViewModel
 {
     internal PetProductViewModel(Policy policy, ProductServices services) : base(policy, services)
     {
+        // The pets come first: the view form opens them at step 1.
         Pets = Ask(policy.PetNames, Strings.PetNamesQuestion, Strings.PetNamesPlaceholder, true, "pet_names");
+        AskExpiryDate();
+        AskProvider();
+        AskPolicyNumber();
         Pets.PropertyChanged += (_, _) =>
         {
             OnPropertyChanged(nameof(PetNames));
@@ -165,7 +169,7 @@ public class PetProductViewModel : DatedProductViewModel
 
     public string NumberOfPetsDescription => string.Format(Names.Length == 1 ? Strings.OnePet : Strings.NumberOfPets, Names.Length);
 
-    internal ValidatingValue<string> Pets { get; }
+    public ValidatingValue<string> Pets { get; }
 
     private string[] Names => (Pets.Value ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
 

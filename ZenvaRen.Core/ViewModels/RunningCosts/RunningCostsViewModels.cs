@@ -18,7 +18,7 @@ public class RunningCostViewModel : BaseViewModel
         monthlyCost = runningCost?.Cost ?? 0;
     }
 
-    public double Cost => monthlyCost * months;
+    public double Cost => Math.Round(monthlyCost * months, 2);
 
     public bool IsSelected
     {
@@ -95,11 +95,12 @@ public class RunningCostsViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Annual shows a year's costs; the others a month's.
+    /// Annual shows a year's costs; the others a month's, and read as Monthly until one is picked.
     /// </summary>
     public RunningCostsCalculationType RunningCostsCalculationType
     {
-        get => appConfig.RunningCostsCalculationType;
+        get => appConfig.RunningCostsCalculationType is RunningCostsCalculationType.Initial
+            ? RunningCostsCalculationType.Monthly : appConfig.RunningCostsCalculationType;
         set
         {
             if (appConfig.RunningCostsCalculationType != value)
@@ -126,9 +127,9 @@ public class RunningCostsViewModel : BaseViewModel
         }
     }
 
-    public double TotalRunningCosts => new[] { Fuel, Mot, Tax, Service, DropInValue, Finance }
+    public double TotalRunningCosts => Math.Round(new[] { Fuel, Mot, Tax, Service, DropInValue, Finance }
         .Where(item => item.IsSelected && !(item == Fuel && IsElectricVehicle))
-        .Sum(item => item.Cost);
+        .Sum(item => item.Cost), 2);
 
     public RunningCostViewModel Fuel { get; }
 

@@ -363,7 +363,7 @@ public class VehicleResearcherSearchPageViewModel : NavigationalBaseViewModel
     };
 
     /// <summary>
-    /// The last vehicles researched, then the saved ones.
+    /// The last vehicles researched, most recent first.
     /// </summary>
     public IList<Vehicle> RecentVehicles
     {
@@ -380,6 +380,11 @@ public class VehicleResearcherSearchPageViewModel : NavigationalBaseViewModel
     /// Emits the registration to look up.
     /// </summary>
     public IObservable<string> ShouldSearch => shouldSearch;
+
+    /// <summary>
+    /// Puts a vehicle found by a search first among the recent ones.
+    /// </summary>
+    public Task Researched(Vehicle vehicle) => vehicleResearcherRepository.Add(vehicle);
 
     protected override void OnActivated(CompositeDisposable disposables)
     {

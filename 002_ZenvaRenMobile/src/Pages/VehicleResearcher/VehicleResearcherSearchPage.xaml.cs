@@ -59,6 +59,7 @@ public partial class VehicleResearcherSearchPage : ScrollingPage
             {
                 if (result is not null && Navigation.IsModalShowing(pollingPage))
                 {
+                    await ViewModel.Researched(result);
                     await pollingPage.ActivateSuccessStateAndPauseMomentarily(Core.Strings.VehicleResearcherSuccessMessage);
                     await pollingPage.Navigation.PushAsync(vehicleSearchStrategy.SuccessPage(result, appConfig.VehicleResearcherSection));
                 }

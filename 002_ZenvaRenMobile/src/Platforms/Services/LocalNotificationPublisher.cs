@@ -33,7 +33,7 @@ namespace ZenvaRen.Mobile.Platforms.Services
 
             // Request code 0 is reused, so a later notification can replace the PendingIntent of
             // an earlier one whose intent matches.
-            var pendingIntent = PendingIntent.GetActivity(context, 0, process, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
+            var pendingIntent = PendingIntent.GetActivity(context, 0, process, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 
             DisplayNotification(context, pendingIntent, notificationData);
         }

@@ -13,8 +13,10 @@ public class PolicyTypeToProductVariantConverter : IValueConverter
 {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => ToProductVariant(value);
 
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) =>
-        throw new NotSupportedException();
+    /// <summary>
+    /// Two-way card properties (OnboardingProductCard) hand the variant back: nothing is written.
+    /// </summary>
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => Binding.DoNothing;
 
     internal static ProductVariants ToProductVariant(object value) => value switch
     {
