@@ -98,7 +98,7 @@ public sealed class Phone : IAsyncDisposable
                     await Task.Delay(TimeSpan.FromSeconds(double.Parse(command[1], CultureInfo.InvariantCulture)));
                     break;
                 case "open":
-                    await Loop.RunAsync(() => AndroidDevice.Start(new Intent(Intent.ActionView, Android.Net.Uri.Parse(command[1]))));
+                    await Loop.RunAsync(() => { AndroidDevice.Start(new Intent(Intent.ActionView, Android.Net.Uri.Parse(command[1]))); Screen.Resume(); });
                     break;
                 case "notifications":
                     var posted = NotificationManager.FromContext(Android.App.Application.Context).Posted;
@@ -113,7 +113,7 @@ public sealed class Phone : IAsyncDisposable
                     break;
                 case "tapnotification":
                     var manager = NotificationManager.FromContext(Android.App.Application.Context);
-                    await Loop.RunAsync(() => manager.Tap(manager.Posted[int.Parse(command[1]) - 1]));
+                    await Loop.RunAsync(() => { manager.Tap(manager.Posted[int.Parse(command[1]) - 1]); Screen.Resume(); });
                     break;
                 case "push":
                     var data = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(p => p.Split('=', 2)).ToDictionary(p => p[0], p => p.ElementAtOrDefault(1) ?? "");

@@ -333,14 +333,23 @@ public sealed class Screen(UiLoop loop)
         }
     }
 
+    static Window sleeping;
+
     public static void Sleep()
     {
+        if (sleeping == Window)
+            return;
+        sleeping = Window;
         ((IWindow)Window).Deactivated();
         ((IWindow)Window).Stopped();
     }
 
+    /// <summary>Brings a sleeping app back to the foreground (also when a notification or a link starts its activity).</summary>
     public static void Resume()
     {
+        if (sleeping != Window)
+            return;
+        sleeping = null;
         ((IWindow)Window).Resumed();
         ((IWindow)Window).Activated();
     }
