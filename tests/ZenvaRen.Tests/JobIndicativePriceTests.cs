@@ -8,6 +8,7 @@ using ZenvaRen.Mobile.Pages.IndicativePrice;
 using ZenvaRen.Mobile.UIComponents.Cards;
 using Xunit;
 using Xunit.Abstractions;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -23,9 +24,7 @@ public class JobIndicativePriceTests(ITestOutputHelper output)
 
     private async Task Start()
     {
-        var folder = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(folder, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
-        phone = await Phone.StartAsync(folder);
+        phone = await Phone.StartAsync(Onboarded());
         await phone.Screen.SettledAsync(untilApp: true);
     }
 

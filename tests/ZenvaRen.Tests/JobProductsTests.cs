@@ -1,7 +1,7 @@
-using System.Text.RegularExpressions;
 using Android.Stubs;
 using ZenvaRen.Host;
 using Xunit;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -16,7 +16,6 @@ public class JobProductsTests
     /// </summary>
     private static async Task<Phone> Start(string folder)
     {
-        File.WriteAllText(Path.Combine(folder, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
         // Notifications not allowed yet (other tests grant it on the same device), so the last question offers them.
         AndroidDevice.GrantedPermissions.Remove(Android.Manifest.Permission.PostNotifications);
         var phone = await Phone.StartAsync(folder);
@@ -34,14 +33,10 @@ public class JobProductsTests
         return screen;
     }
 
-    /// <summary>The number of the first element on the screen whose line holds text.</summary>
-    private static string Element(string screen, string text)
-        => Regex.Match(screen, $@"^\s*(\d+)\. .*{Regex.Escape(text)}", RegexOptions.Multiline).Groups[1].Value;
-
     [Fact]
     public async Task Dashboard_taps_go_where_they_say_and_products_are_added_viewed_edited_deleted_and_kept_after_a_restart()
     {
-        var folder = Directory.CreateTempSubdirectory().FullName;
+        var folder = Onboarded();
         await using (var phone = await Start(folder))
         {
             // The dashboard's cards and where their taps go (one app start: the host's stand-ins serve one app per process).
@@ -93,7 +88,7 @@ public class JobProductsTests
     [Fact]
     public async Task A_pet_policy_past_its_date_is_renewed_a_year_on_and_its_pets_are_edited()
     {
-        var folder = Directory.CreateTempSubdirectory().FullName;
+        var folder = Onboarded();
         var expired = DateTime.Today.AddDays(-3);
         File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(folder, "files")).FullName, "policies.json"),
             $$"""[{"Id":"p1","PolicyType":6,"ExpiryDate":"{{expired:yyyy-MM-dd}}T00:00:00","Provider":"Pawsure","PetNames":"Rex"}]""");

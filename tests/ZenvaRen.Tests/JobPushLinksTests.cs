@@ -5,6 +5,7 @@ using ZenvaRen.Core.Container;
 using ZenvaRen.Core.Services;
 using ZenvaRen.Host;
 using Xunit;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -17,8 +18,7 @@ public class JobPushLinksTests
 {
     private static async Task<Phone> Start(bool notificationsAllowed)
     {
-        var folder = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(folder, "preferences.json"), """{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
+        var folder = Onboarded("""{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
         _ = notificationsAllowed ? AndroidDevice.GrantedPermissions.Add(Android.Manifest.Permission.PostNotifications)
             : AndroidDevice.GrantedPermissions.Remove(Android.Manifest.Permission.PostNotifications);
         var phone = await Phone.StartAsync(folder);

@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 using ZenvaRen.Host;
 using Xunit;
 using Xunit.Abstractions;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -18,8 +19,7 @@ public class JobQuickQuoteTests(ITestOutputHelper output) : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        data = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(data, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
+        data = Onboarded();
         phone = await Phone.StartAsync(data);
         screen = await phone.Screen.SettledAsync(untilApp: true);
     }
@@ -29,7 +29,7 @@ public class JobQuickQuoteTests(ITestOutputHelper output) : IAsyncLifetime
     /// <summary>Runs a command on the first element whose line holds the text.</summary>
     private async Task<string> Do(string command, string element = null, string text = null)
     {
-        var number = element == null ? "" : " " + Regex.Match(screen, $@"^\s*(\d+)\. .*{Regex.Escape(element)}", RegexOptions.Multiline).Groups[1].Value;
+        var number = element == null ? "" : " " + Element(screen, element);
         screen = await phone.CommandAsync($"{command}{number} {text}");
         output.WriteLine($"> {command}{number} {text}\n{screen}");
         return screen;

@@ -1,6 +1,7 @@
 using System.Text.RegularExpressions;
 using ZenvaRen.Host;
 using Xunit;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -10,19 +11,7 @@ namespace ZenvaRen.Tests;
 [Collection("Container.Current")]
 public class JobQuotesTests
 {
-    /// <summary>A data folder whose onboarding is done, as the onboarding service records it.</summary>
-    private static string OnboardedDevice()
-    {
-        var folder = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(folder, "preferences.json"), """{"IsFirstOpenComplete":"True","PreviousOnboardingAppVersion":"1.0.0"}""");
-        return folder;
-    }
-
-    /// <summary>The number the screen gives the first element whose line contains text.</summary>
-    private static string Number(string screen, string text)
-        => Regex.Match(screen, @"^\s*(\d+)\. [^\n]*" + Regex.Escape(text), RegexOptions.Multiline).Groups[1].Value;
-
-    private static async Task<string> Tap(Phone phone, string screen, string text) => await phone.CommandAsync($"tap {Number(screen, text)}");
+    private static async Task<string> Tap(Phone phone, string screen, string text) => await phone.CommandAsync($"tap {Element(screen, text)}");
 
     private static async Task<Phone> SignedIn(string folder, string email = null)
     {
@@ -31,7 +20,7 @@ public class JobQuotesTests
         var screen = await Tap(phone, await phone.CommandAsync("tab Quotes"), "[button] Sign in");
         if (email != null)
         {
-            await phone.CommandAsync($"type {Number(screen, "[entry username]")} {email}");
+            await phone.CommandAsync($"type {Element(screen, "[entry username]")} {email}");
         }
         await Until(phone, await Tap(phone, screen, "[button] Sign in"), s => s.Contains("== QuotesHomePage =="));
         await phone.CommandAsync("tab Dashboard");
@@ -53,7 +42,7 @@ public class JobQuotesTests
     [Fact]
     public async Task The_quotes_tab_pages_refreshes_switches_product_and_opens_a_quote_on_the_web()
     {
-        await using var phone = await SignedIn(OnboardedDevice());
+        await using var phone = await SignedIn(Onboarded(OnboardedWithVersion));
 
         var screen = await Until(phone, await phone.CommandAsync("tab Quotes"), s => s.Contains("Registration:"));
         Assert.Equal(5, Count(screen, "Registration:"));
@@ -74,7 +63,7 @@ public class JobQuotesTests
     [Fact]
     public async Task The_next_start_shows_the_cached_quotes_and_a_refused_sign_in_asks_for_it_again()
     {
-        var folder = OnboardedDevice();
+        var folder = Onboarded(OnboardedWithVersion);
         await using (var first = await SignedIn(folder))
         {
             Assert.Contains("AB12CDE", await Until(first, await first.CommandAsync("tab Quotes"), s => s.Contains("AB12CDE")));
@@ -95,7 +84,7 @@ public class JobQuotesTests
     [Fact]
     public async Task A_product_without_quotes_shows_the_empty_state_message()
     {
-        await using var phone = await SignedIn(OnboardedDevice(), "sam@example.com");
+        await using var phone = await SignedIn(Onboarded(OnboardedWithVersion), "sam@example.com");
 
         var screen = await Tap(phone, await phone.CommandAsync("tab Quotes"), "[tap] Van");
         screen = await Until(phone, screen, s => s.Contains("quotes yet"));

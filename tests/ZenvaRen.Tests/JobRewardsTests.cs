@@ -4,6 +4,7 @@ using Microsoft.Maui.Controls;
 using ZenvaRen.Host;
 using ZenvaRen.Mobile.UIComponents.QR;
 using Xunit;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -20,16 +21,16 @@ public class JobRewardsTests
 
         var signedOut = await phone.CommandAsync("tab Rew");
         Assert.Contains("Get a reward every month when you buy through us.", signedOut);
-        var browser = await phone.CommandAsync($"tap {Number(signedOut, "[button] Sign in")}");
-        var list = await phone.CommandAsync($"tap {Number(browser, "[button] Sign in")}");
+        var browser = await phone.CommandAsync($"tap {Element(signedOut, "[button] Sign in")}");
+        var list = await phone.CommandAsync($"tap {Element(browser, "[button] Sign in")}");
         // Grouped by vehicle, the group with running rewards first.
         Assert.Matches(@"AB12CDE\n.*Weekly cinema tickets / Active.*\n.*Free hot drink / Active.*\n.*\n.*LM09UVW\n.*Dining discount / Expired", list);
 
-        var calendar = await phone.CommandAsync($"tap {Number(list, "Weekly cinema tickets")}");
-        var thisMonth = Number(calendar, DateTime.Today.ToString("MMMM") + "\n" + DateTime.Today.Year);
+        var calendar = await phone.CommandAsync($"tap {Element(list, "Weekly cinema tickets")}");
+        var thisMonth = int.Parse(Element(calendar, DateTime.Today.ToString("MMMM") + "\n" + DateTime.Today.Year));
         var activate = await phone.CommandAsync($"tap {thisMonth}");
         Assert.Contains("== ActivateRewardPage ==", activate);
-        var redemption = await phone.CommandAsync($"tap {Number(activate, "Yes, activate it")}");
+        var redemption = await phone.CommandAsync($"tap {Element(activate, "Yes, activate it")}");
         var code = Regex.Match(redemption, @"Reward code\n +\d+\. (\w+)\n").Groups[1].Value;
         Assert.Matches("^[A-Z2-9]{8}$", code);
         Assert.Matches(@"\d\dh \d\dm left to use", redemption);
@@ -48,16 +49,11 @@ public class JobRewardsTests
 
     private static async Task<Phone> StartAsync()
     {
-        var data = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(data, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
-        var phone = await Phone.StartAsync(data);
+        var phone = await Phone.StartAsync(Onboarded());
         await phone.Screen.SettledAsync(untilApp: true);
         return phone;
     }
 
     private static Page Shown()
         => ((NavigationPage)((TabbedPage)((NavigationPage)Application.Current!.Windows[0].Page!).CurrentPage).CurrentPage).CurrentPage;
-
-    private static int Number(string screen, string text)
-        => int.Parse(Regex.Match(screen, @"(\d+)\. [^\n]*" + Regex.Escape(text)).Groups[1].Value);
 }

@@ -1,8 +1,8 @@
-using System.Text.RegularExpressions;
 using Android.Stubs;
 using ZenvaRen.Host;
 using Xunit;
 using Xunit.Abstractions;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -19,8 +19,7 @@ public class JobSettingsTests(ITestOutputHelper output)
 
     private async Task Start(string preferences = """{"IsFirstOpenComplete":"True"}""")
     {
-        data = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(data, "preferences.json"), preferences);
+        data = Onboarded(preferences);
         phone = await Phone.StartAsync(data);
         screen = await phone.Screen.SettledAsync(untilApp: true);
     }
@@ -28,7 +27,7 @@ public class JobSettingsTests(ITestOutputHelper output)
     /// <summary>Runs a command on the first element whose line holds the text.</summary>
     private async Task<string> Do(string command, string element = null, string text = null)
     {
-        var number = element == null ? "" : " " + Regex.Match(screen, $@"^\s*(\d+)\. .*{Regex.Escape(element)}", RegexOptions.Multiline).Groups[1].Value;
+        var number = element == null ? "" : " " + Element(screen, element);
         screen = await phone.CommandAsync($"{command}{number} {text}");
         output.WriteLine($"> {command}{number} {text}\n{screen}");
         return screen;

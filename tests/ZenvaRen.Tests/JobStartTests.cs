@@ -1,7 +1,7 @@
-using System.Text.RegularExpressions;
 using Android.Stubs;
 using ZenvaRen.Host;
 using Xunit;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -14,19 +14,12 @@ public class JobStartTests
 {
     /// <summary>Taps the first element whose line on the screen contains text.</summary>
     private static Task<string> Tap(Phone phone, string screen, string text)
-        => phone.CommandAsync("tap " + Regex.Match(screen, @"^\s*(\d+)\. [^\n]*" + Regex.Escape(text), RegexOptions.Multiline).Groups[1].Value);
+        => phone.CommandAsync("tap " + Element(screen, text));
 
     private static async Task<(Phone, string)> Start(string folder)
     {
         var phone = await Phone.StartAsync(folder);
         return (phone, await phone.Screen.SettledAsync(untilApp: true));
-    }
-
-    private static string Onboarded()
-    {
-        var folder = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(folder, "preferences.json"), """{"IsFirstOpenComplete":"True","PreviousOnboardingAppVersion":"1.0.0"}""");
-        return folder;
     }
 
     private static async Task<string> SignIn(Phone phone)
@@ -77,7 +70,7 @@ public class JobStartTests
     [Fact]
     public async Task Signing_in_shows_the_signed_in_tabs_and_keeps_the_token_so_the_next_start_is_signed_in()
     {
-        var folder = Onboarded();
+        var folder = Onboarded(OnboardedWithVersion);
         var (phone, _) = await Start(folder);
         await using (phone)
         {
@@ -100,7 +93,7 @@ public class JobStartTests
     [Fact]
     public async Task Signing_out_from_settings_drops_the_token_and_brings_back_the_signed_out_tabs()
     {
-        var folder = Onboarded();
+        var folder = Onboarded(OnboardedWithVersion);
         var (phone, _) = await Start(folder);
         await using var _ = phone;
         await SignIn(phone);
@@ -117,7 +110,7 @@ public class JobStartTests
     [Fact]
     public async Task Backing_out_of_the_sign_in_browser_leaves_the_user_signed_out()
     {
-        var folder = Onboarded();
+        var folder = Onboarded(OnboardedWithVersion);
         var (phone, _) = await Start(folder);
         await using var _ = phone;
         var screen = await Tap(phone, await phone.CommandAsync("tab Rewards"), "[button] Sign in");

@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 using ZenvaRen.Host;
 using Xunit;
 using Xunit.Abstractions;
+using static ZenvaRen.Tests.HostScreen;
 
 namespace ZenvaRen.Tests;
 
@@ -17,7 +18,7 @@ public class JobVehicleResearcherTests(ITestOutputHelper output)
     /// <summary>Runs a command on the first element whose line holds the text, then waits out a polling page.</summary>
     private async Task<string> Do(string command, string element = null, string text = null)
     {
-        var number = element == null ? "" : " " + Regex.Match(screen, $@"^\s*(\d+)\. .*{Regex.Escape(element)}", RegexOptions.Multiline).Groups[1].Value;
+        var number = element == null ? "" : " " + Element(screen, element);
         screen = await phone.CommandAsync($"{command}{number} {text}");
         for (var wait = 0; screen.Contains("== PollingPage") && wait < 20; wait++)
         {
@@ -33,8 +34,7 @@ public class JobVehicleResearcherTests(ITestOutputHelper output)
     [Fact]
     public async Task A_registration_is_researched_its_costs_recalculated_for_a_new_mileage_and_saved_then_removed()
     {
-        var data = Directory.CreateTempSubdirectory().FullName;
-        File.WriteAllText(Path.Combine(data, "preferences.json"), """{"IsFirstOpenComplete":"True"}""");
+        var data = Onboarded();
         await using (phone = await Phone.StartAsync(data))
         {
             screen = await phone.Screen.SettledAsync(untilApp: true);
