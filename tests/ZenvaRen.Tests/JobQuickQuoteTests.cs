@@ -109,9 +109,9 @@ public class JobQuickQuoteTests(ITestOutputHelper output) : IAsyncLifetime
         await Do("tap", "Home quick quote");
         await Do("tap", "Yes");
         await Do("type", "[entry", "alex@example.com");
-        await Do("tap", "Continue");
+        Assert.Contains("[tap] Buildings and contents cover", await Do("tap", "Continue"));
         Assert.Contains("Choose an answer", await Do("tap", "Get quote"));
-        await Do("tap", "[tap] Contents");
+        await Do("tap", "[tap] Contents cover");
         Assert.Contains("== PollingPage", await Do("tap", "Get quote"));
 
         var result = await PastPolling();

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace ZenvaRen.Core.Models.Policies;
 
 /// <summary>
@@ -13,7 +15,10 @@ public enum FetchType
 
 public enum HomeCoverType
 {
+    [Description("Buildings cover")]
     Building,
+    [Description("Contents cover")]
     Contents,
+    [Description("Buildings and contents cover")]
     BuildingAndContents
 }
