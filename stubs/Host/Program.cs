@@ -3,6 +3,7 @@
 // thread and the Essentials stand-ins, launches the app as the device does, and is its screen: it prints what the
 // user sees after each step and reads the user's commands from standard input (Phone.Commands).
 using System.Globalization;
+using System.Text.Json;
 using NotificationManager = Android.App.NotificationManager;
 using Android.Content;
 using Android.Stubs;
@@ -41,6 +42,7 @@ public sealed class Phone : IAsyncDisposable
 
     WebApplication servers;
     int externalIntents;
+    string permissionsFile;
 
     /// <summary>The process's one UI thread: a restart of the app in the same process (as tests do) keeps it, since
     /// what the libraries captured of it lives as long as the process.</summary>
@@ -49,7 +51,7 @@ public sealed class Phone : IAsyncDisposable
     public UiLoop Loop => MainThread;
     public Screen Screen { get; private set; }
 
-    /// <summary>Starts the servers, the UI thread and the Essentials stand-ins (the servers' tokens, Preferences and SecureStorage kept in dataFolder), then the app.</summary>
+    /// <summary>Starts the servers, the UI thread and the Essentials stand-ins (the servers' tokens, Preferences, SecureStorage and the phone's granted permissions kept in dataFolder), then the app.</summary>
     public static async Task<Phone> StartAsync(string dataFolder)
     {
         var phone = new Phone();
@@ -58,6 +60,13 @@ public sealed class Phone : IAsyncDisposable
         Console.WriteLine($"[device] stand-in servers on {phone.servers.Urls.Single()}; device data in {dataFolder}");
         DispatcherProvider.SetCurrent(phone.Loop);
         Essentials.Install(dataFolder, phone.Loop);
+        // The phone keeps the permissions granted to the app across its starts.
+        phone.permissionsFile = Path.Combine(dataFolder, "permissions.json");
+        if (File.Exists(phone.permissionsFile))
+        {
+            AndroidDevice.GrantedPermissions.Clear();
+            AndroidDevice.GrantedPermissions.UnionWith(JsonSerializer.Deserialize<string[]>(File.ReadAllText(phone.permissionsFile)));
+        }
         phone.Screen = new Screen(phone.Loop);
         await phone.Loop.RunAsync(() =>
         {
@@ -136,6 +145,8 @@ public sealed class Phone : IAsyncDisposable
             notes = $"[device] {e.GetType().Name}: {e.Message}\n";
         }
         var screen = await Screen.SettledAsync();
+        // A prompt's answer or the system settings may have changed the grants.
+        File.WriteAllText(permissionsFile, JsonSerializer.Serialize(AndroidDevice.GrantedPermissions));
         var left = AndroidDevice.ExternalIntents;
         notes += string.Concat(left.Skip(externalIntents).Select(i => $"[device] opened outside the app: {i}\n"));
         externalIntents = left.Count;

@@ -16,9 +16,9 @@ namespace ZenvaRen.Tests;
 [Collection("Container.Current")]
 public class JobPushLinksTests
 {
-    private static async Task<Phone> Start(bool notificationsAllowed)
+    private static async Task<Phone> Start(bool notificationsAllowed, string folder = null)
     {
-        var folder = Onboarded("""{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
+        folder ??= Onboarded("""{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
         _ = notificationsAllowed ? AndroidDevice.GrantedPermissions.Add(Android.Manifest.Permission.PostNotifications)
             : AndroidDevice.GrantedPermissions.Remove(Android.Manifest.Permission.PostNotifications);
         var phone = await Phone.StartAsync(folder);
@@ -35,8 +35,14 @@ public class JobPushLinksTests
     [Fact]
     public async Task A_new_token_reaches_Braze_and_the_topics_and_a_data_message_is_posted_and_its_tap_opens_its_destination()
     {
+        var folder = Onboarded("""{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
+        await using (var first = await Start(notificationsAllowed: false, folder))
+        {
+            await first.CommandAsync("permission allow");
+        }
+        // The second start begins with no grant in memory, as a new process does: the phone kept it in its folder.
         var calls = AndroidDevice.Calls.Count;
-        await using var phone = await Start(notificationsAllowed: true);
+        await using var phone = await Start(notificationsAllowed: false, folder);
 
         var started = CallsSince(calls);
         var token = started.FindIndex(c => c.StartsWith("Braze.RegisteredPushToken(fcm-"));
