@@ -103,6 +103,9 @@ public class JobSettingsTests(ITestOutputHelper output)
             await Do("tap", "Car insurance");
             await Do("tap", "Add reminders");
             await Do("wait", text: "6");
+            // The settings tab was built before onboarding turned reminders on.
+            Assert.Contains("Reminders On", await Do("tab", text: "Settings"));
+            await Do("tab", text: "Reminders");
             await Do("tap", "Add details for your car insurance");
             await Do("tap", "[button] Add details");
             await Do("type", "[entry", "KT17 LMN");

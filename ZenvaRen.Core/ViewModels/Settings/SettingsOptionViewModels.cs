@@ -73,6 +73,15 @@ public class TogglableSettingsOptionViewModel : BaseViewModel
     public string SelectionHandler => Strings.Change;
 
     public ICommand Tap { get; }
+
+    /// <summary>
+    /// Announces the stored value again, when it may have been written elsewhere.
+    /// </summary>
+    public void Refresh()
+    {
+        OnPropertyChanged(nameof(IsToggled));
+        OnPropertyChanged(nameof(SelectedValue));
+    }
 }
 
 public class SettingsOptionValueViewModel(string title)

@@ -141,6 +141,10 @@ public class SettingsViewModel : BaseAuthenticationPageViewModel
         SignoutAvailable = AuthenticationService.GetAuthenticationResult() != null;
         disposables.Add(permissionManager.NotificationPermissionChanged.Subscribe(status => SystemNotificationStatus = status));
         permissionManager.CheckSystemNotificationPermission();
+        foreach (var option in TogglableSettingsOptions)
+        {
+            option.Refresh();
+        }
     }
 
     protected override void OnSignedIn() => SignoutAvailable = true;
