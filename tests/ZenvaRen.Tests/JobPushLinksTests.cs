@@ -16,9 +16,12 @@ namespace ZenvaRen.Tests;
 [Collection("Container.Current")]
 public class JobPushLinksTests
 {
+    /// <summary>Onboarding done with reminders turned on.</summary>
+    private const string NotificationsOn = """{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""";
+
     private static async Task<Phone> Start(bool notificationsAllowed, string folder = null)
     {
-        folder ??= Onboarded("""{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
+        folder ??= Onboarded(NotificationsOn);
         _ = notificationsAllowed ? AndroidDevice.GrantedPermissions.Add(Android.Manifest.Permission.PostNotifications)
             : AndroidDevice.GrantedPermissions.Remove(Android.Manifest.Permission.PostNotifications);
         var phone = await Phone.StartAsync(folder);
@@ -35,7 +38,7 @@ public class JobPushLinksTests
     [Fact]
     public async Task A_new_token_reaches_Braze_and_the_topics_and_a_data_message_is_posted_and_its_tap_opens_its_destination()
     {
-        var folder = Onboarded("""{"IsFirstOpenComplete":"True","AllNotificationsAllowed":"True"}""");
+        var folder = Onboarded(NotificationsOn);
         await using (var first = await Start(notificationsAllowed: false, folder))
         {
             await first.CommandAsync("permission allow");

@@ -57,8 +57,7 @@ public class TogglableSettingsOptionViewModel : BaseViewModel
                 return;
             }
             write(value);
-            OnPropertyChanged();
-            OnPropertyChanged(nameof(SelectedValue));
+            Refresh();
         }
     }
 
