@@ -51,15 +51,15 @@ namespace ZenvaRen.Api.SDK.MobileBFF.Quotes
         public string UDPRN { get; set; }
 
         /// <summary>
-        /// Orders by UDPRN when this address has one. Otherwise it falls back to hash codes, which
+        /// Orders by UDPRN when either address has one. Otherwise it falls back to hash codes, which
         /// gives a stable but meaningless order within a single process. A null other throws.
         /// </summary>
         public int CompareTo(Address? other)
         {
-            if (this.UDPRN != null)
+            if (this.UDPRN != null || other.UDPRN != null)
             {
-                // String.CompareTo sorts a null UDPRN on other before any non-null value.
-                return this.UDPRN.CompareTo(other.UDPRN);
+                // string.Compare sorts a null UDPRN before any non-null value.
+                return string.Compare(this.UDPRN, other.UDPRN);
             }
             return GetHashCode().CompareTo(other.GetHashCode());
         }
