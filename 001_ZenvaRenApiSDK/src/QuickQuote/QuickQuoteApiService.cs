@@ -217,7 +217,7 @@ namespace ZenvaRen.Api.SDK.QuickQuote
 					{
 						// On failure the body is read both as a result and as an error, so
 						// Response and Error may both be set.
-						result = JsonConvert.DeserializeObject<HomeQuickQuoteApiResponse>(response?.Content);
+						result = response?.Content == null ? null : JsonConvert.DeserializeObject<HomeQuickQuoteApiResponse>(response.Content);
 						// Error comes from Content first, then the Refit error content, and falls
 						// back to "Unknown Error" when both are missing.
 						err = response?.Content == null ? (response?.Error == null ? new ApiErrorResponse
