@@ -7,8 +7,8 @@ namespace ZenvaRen.Mobile.Authentication;
 public static class OidcClientExtensions
 {
     /// <summary>
-    /// Claims are flattened into a dictionary keyed by claim type. ToDictionary throws if two
-    /// claims share a type, so a user with repeated claim types cannot be converted.
+    /// Claims are flattened into a dictionary keyed by claim type. When two claims share a type,
+    /// the first value is kept.
     /// </summary>
     public static AuthenticationResult ToAuthenticationResult(this LoginResult loginResult)
     {
@@ -19,7 +19,7 @@ public static class OidcClientExtensions
         else
         {
             return new AuthenticationResult(
-                loginResult.User.Claims.Select(c => new KeyValuePair<string, string>(c.Type, c.Value)).ToDictionary(x => x.Key, x => x.Value),
+                loginResult.User.Claims.Select(c => new KeyValuePair<string, string>(c.Type, c.Value)).GroupBy(x => x.Key).ToDictionary(g => g.Key, g => g.First().Value),
                 loginResult.IdentityToken,
                 loginResult.AccessToken,
                 loginResult.RefreshToken,
