@@ -34,6 +34,6 @@ public class ContentLayoutExtension : IMarkupExtension
         }
         var converter = new ButtonContentTypeConverter();
         // For example, Top with spacing 8 becomes "Top,8".
-        return converter.ConvertFromInvariantString($"{position.ToString()},{spacing}");
+        return converter.ConvertFromInvariantString($"{position.ToString()},{spacing.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
     }
 }
