@@ -64,7 +64,7 @@ public class HtmlToFormattedStringConverter : IMultiValueConverter
                 textToStyle.Add (new (rawText.Substring (matchesIndex, match.Index - matchesIndex)));
 
             textToStyle.Add (
-                item: new (text: Regex.Match (match.Value, "<strong>(.*?)<\\/strong>").Groups[1].Value,
+                item: new (text: Regex.Match (match.Value, "<strong.*?>(.*?)<\\/strong>", RegexOptions.Singleline).Groups[1].Value,
                     shouldBold: true));
 
             matchesIndex = match.Index + match.Length;
