@@ -60,6 +60,9 @@ namespace ZenvaRen.Mobile.Converters
                             {
                                 fontSizeValue = GetFontSizeValueForOnPlatformSetter(doubleOnPlatform);
                             }
+
+                            if (!fontSizeValue.HasValue)
+                                break;
                         }
                         else
                         {
@@ -99,16 +102,16 @@ namespace ZenvaRen.Mobile.Converters
 		}
 
         /// <summary>
-        /// Uses the first entry whose Platform list contains the running platform's name. Platforms
+        /// Uses the first entry whose Platform list contains the running platform's name, or the default. Platforms
         /// other than Android and iOS give null.
         /// </summary>
         private double? GetFontSizeValueForOnPlatformSetter<T>(OnPlatform<T> onPlatform)
         {
             if (DeviceInfo.Platform == DevicePlatform.Android)
-                return System.Convert.ToDouble(onPlatform.Platforms.FirstOrDefault(p => p.Platform.Contains("Android")).Value);
+                return System.Convert.ToDouble(onPlatform.Platforms.FirstOrDefault(p => p.Platform.Contains("Android"))?.Value ?? onPlatform.Default);
 
             if (DeviceInfo.Platform == DevicePlatform.iOS)
-                return System.Convert.ToDouble(onPlatform.Platforms.FirstOrDefault(p => p.Platform.Contains("iOS")).Value);
+                return System.Convert.ToDouble(onPlatform.Platforms.FirstOrDefault(p => p.Platform.Contains("iOS"))?.Value ?? onPlatform.Default);
 
             return null;
         }
