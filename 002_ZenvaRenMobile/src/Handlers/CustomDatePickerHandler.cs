@@ -148,10 +148,14 @@ namespace ZenvaRen.Mobile.Handlers
                     // Set the date the user selected
                     datePicker.Date = e.Date;
                 }, year, month, day);
+
+                // Subscribe the events of the the dialog shown and dismissed
+                datePickerDialog.ShowEvent += OnDialogShown;
+                datePickerDialog.DismissEvent += OnDialogDismissed;
             }
 
             // The same dialog instance is kept in a field so the show and dismiss events can be
-            // attached in ConnectHandler and detached in DisconnectHandler.
+            // attached here and detached in DisconnectHandler.
             return datePickerDialog;
         }
 
@@ -170,9 +174,8 @@ namespace ZenvaRen.Mobile.Handlers
             // Subscribe the events of the the dialog shown and dismissed
             if (datePickerDialog != null)
             {
-                // The events are only attached if a dialog already exists when the handler
-                // connects; a dialog created later by CreateDatePickerDialog is not subscribed
-                // here.
+                // The events are only attached here if a dialog already exists when the handler
+                // connects; a dialog created later is subscribed by CreateDatePickerDialog.
                 datePickerDialog.ShowEvent += OnDialogShown;
                 datePickerDialog.DismissEvent += OnDialogDismissed;
             }
