@@ -31,10 +31,12 @@ namespace ZenvaRen.Mobile.Pages.Onboarding
             // navigation stack rather than inside the modal.
             await Navigation.PopModalAsync();
 
-            result.MotorMultiQuoteResponse.CanGetQuickQuote = result.MotorMultiQuoteResponse?.Activities?.Length > 0;
+            if (result.MotorMultiQuoteResponse != null)
+                result.MotorMultiQuoteResponse.CanGetQuickQuote = result.MotorMultiQuoteResponse?.Activities?.Length > 0;
             // Home quick quotes are allowed when any motor, van or home activity exists, not only
             // home ones.
-            result.HomeMultiQuoteResponse.CanGetQuickQuote = result.MotorMultiQuoteResponse?.Activities?.Length > 0
+            if (result.HomeMultiQuoteResponse != null)
+                result.HomeMultiQuoteResponse.CanGetQuickQuote = result.MotorMultiQuoteResponse?.Activities?.Length > 0
                 || result.VanMultiQuoteResponse?.Activities?.Length > 0
                 || result.HomeMultiQuoteResponse?.Activities?.Length > 0;
 
