@@ -109,13 +109,14 @@ public partial class QuickQuoteSelectionPage : ScrollingPage
 
                             // Navigation waits until the results have arrived and the polling page
                             // has reported a full spinner rotation, so the progress screen never
-                            // just flickers. CombineLatest can emit again on a later rotation, and
-                            // each emission runs the handler below.
+                            // just flickers. CombineLatest can emit again on a later rotation, but
+                            // only the first emission runs the handler below.
                             getQuoteResultsMonitorable.Result.
                                 ObserveOn(SynchronizationContext.Current).
                                 CombineLatest(
                                     pollingPage.FullSpinnerRoationComplete,
                                     (quoteResults, _) => quoteResults).
+                                Take(1).
                                 ObserveOn(SynchronizationContext.Current).
                                 Subscribe(
                                     async result =>
