@@ -106,8 +106,12 @@ namespace ZenvaRen.Mobile.Pages.VehicleResearcher
                 .ObserveOn(SynchronizationContext.Current)
                 .Subscribe(async reg =>
                 {
-                    // When RootPage is null, the conditional access yields a null task.
-                    await App.RootPage?.TryGetQuote(reg);
+                    // When RootPage is null, there is no page to request the quote from.
+                    var rootPage = App.RootPage;
+                    if (rootPage != null)
+                    {
+                        await rootPage.TryGetQuote(reg);
+                    }
                 }));
 
             // This is shared across all retry callbacks set up in this OnAppearing, and it is not
