@@ -51,7 +51,7 @@ namespace ZenvaRen.Mobile.Platforms.Renderers
             var control = Control;
 
             // A null TintColor leaves any filter already set in place.
-            if (control != null && data.TintColor != null)
+            if (control != null && data != null && data.TintColor != null)
                 control.SetColorFilter(data.TintColor.ToAndroid());
         }
     }
