@@ -50,6 +50,8 @@ namespace ZenvaRen.Mobile.Platforms.Renderers
         {
             base.OnElementChanged(e);
 
+            if (FormsTabbedPage == null) { return; }
+
             SetUpBottomNavigationView(e.NewElement as BottomNavigationPage);
 
             //Listen for Tab changes
