@@ -54,8 +54,11 @@ public class JobPushLinksTests
 
         await phone.CommandAsync("push type=19 title=Rewards message=Ready destination=Rewards");
         await phone.CommandAsync("push type=19 title=Untitled");
+        // An image that can't be fetched leaves the notification without its picture.
+        await phone.CommandAsync($"push type=19 title=Picture message=Ready image={Environment.GetEnvironmentVariable("ZENVAREN_ENDPOINT_BASE")}/missing.png");
         var shade = await phone.CommandAsync("notifications");
         Assert.Contains("[notification] Rewards: Ready", shade);
+        Assert.Contains("[notification] Picture: Ready", shade);
         Assert.DoesNotContain("Untitled", shade);
         Assert.Contains("== RewardsPage ==", await TapNotification(phone, "Rewards"));
     }

@@ -158,7 +158,15 @@ namespace ZenvaRen.Mobile.Platforms.Services
 
             using (var webClient = new WebClient())
             {                
-                var imageBytes = webClient.DownloadData(url);
+                byte[] imageBytes;
+                try
+                {
+                    imageBytes = webClient.DownloadData(url);
+                }
+                catch (WebException)
+                {
+                    return null;
+                }
 
                 if (imageBytes != null && imageBytes.Length > 0)
                 {
