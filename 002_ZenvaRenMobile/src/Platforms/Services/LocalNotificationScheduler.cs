@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
+using System.Threading;
 using ZenvaRen.Core;
 using ZenvaRen.Core.Notifications;
 using ZenvaRen.Core.Services;
@@ -11,8 +12,10 @@ namespace ZenvaRen.Mobile.Platforms.Services
     [Service(Exported = false)]
     public class LocalNotificationScheduler : ILocalNotificationScheduler
     {
+        private static int _nextRequestCode = Environment.TickCount;
+
         /// <summary>
-        /// Request code 0 and the same target class mean a new schedule can replace a pending one
+        /// Each schedule uses its own request code, so a new schedule does not replace a pending one
         /// with a matching intent.
         /// </summary>
         public void ScheduleLocalNotification(TimeSpan delay, NotificationData notificationData, object notificationContent = null)
@@ -25,7 +28,8 @@ namespace ZenvaRen.Mobile.Platforms.Services
                 intent.PutExtra(Strings.NotificationContentIntentKey, JsonConvert.SerializeObject(notificationContent));
             }
 
-            PendingIntent pendingIntent = PendingIntent.GetBroadcast(global::Android.App.Application.Context, 0, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
+            int requestCode = Interlocked.Increment(ref _nextRequestCode);
+            PendingIntent pendingIntent = PendingIntent.GetBroadcast(global::Android.App.Application.Context, requestCode, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
 
             // Elapsed-realtime time ignores wall-clock changes; a delay of 90 s sets the trigger
             // at now plus 90000 ms. Wakeup fires the alarm even when the device is asleep.
