@@ -77,9 +77,9 @@ public class RatingAlertProvider : Java.Lang.Object, IRatingAlertProvider, IOnCo
 
     private async void RequestReview()
     {
-        // Cancels any earlier pending request so that its awaiter never hangs when a new prompt
+        // Ends any earlier pending request so that its awaiter never hangs when a new prompt
         // starts.
-        tcs?.TrySetCanceled();
+        tcs?.TrySetResult(false);
 
         tcs = new TaskCompletionSource<bool>();
 
