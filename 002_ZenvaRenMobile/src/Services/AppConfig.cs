@@ -695,7 +695,7 @@ namespace ZenvaRen.Mobile.Services
 
                     if (LegacyApplication.Current.Properties.TryGetValue(RemindersNotificationsAllowedProperty, out object remindersNotificationsAllowed))
                     {
-                        RemindersNotificationsAllowed = (bool)remindersNotificationsAllowed;
+                        Preferences.Set(RemindersNotificationsAllowedProperty, (bool)remindersNotificationsAllowed);
                     }
 
                     if (LegacyApplication.Current.Properties.TryGetValue(MarketingNotificationsAllowedProperty, out object marketingNotificationsAllowed))
@@ -786,22 +786,22 @@ namespace ZenvaRen.Mobile.Services
 
                     if (LegacyApplication.Current.Properties.TryGetValue(InsuranceNotificationsAllowedProperty, out object insuranceNotificationsAllowed))
                     {
-                        InsuranceNotificationsAllowed = (bool)insuranceNotificationsAllowed;
+                        Preferences.Set(InsuranceNotificationsAllowedProperty, (bool)insuranceNotificationsAllowed);
                     }
 
                     if (LegacyApplication.Current.Properties.TryGetValue(ServiceNotificationsAllowedProperty, out object serviceNotificationsAllowed))
                     {
-                        ServiceNotificationsAllowed = (bool)serviceNotificationsAllowed;
+                        Preferences.Set(ServiceNotificationsAllowedProperty, (bool)serviceNotificationsAllowed);
                     }
 
                     if (LegacyApplication.Current.Properties.TryGetValue(TaxNotificationsAllowedProperty, out object taxNotificationsAllowed))
                     {
-                        TaxNotificationsAllowed = (bool)taxNotificationsAllowed;
+                        Preferences.Set(TaxNotificationsAllowedProperty, (bool)taxNotificationsAllowed);
                     }
 
                     if (LegacyApplication.Current.Properties.TryGetValue(MotNotificationsAllowedProperty, out object motNotificationsAllowed))
                     {
-                        MotNotificationsAllowed = (bool)motNotificationsAllowed;
+                        Preferences.Set(MotNotificationsAllowedProperty, (bool)motNotificationsAllowed);
                     }
 
                     if (LegacyApplication.Current.Properties.TryGetValue(FirebaseMigrationStateProperty, out object firebaseMigrationState))
