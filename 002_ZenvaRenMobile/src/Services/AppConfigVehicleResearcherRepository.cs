@@ -50,11 +50,18 @@ namespace ZenvaRen.Mobile.Services
 
             if (existingRegistration != null)
             {
-                // When it is the only entry, moving it would change nothing, so this reports
-                // success without writing or raising an event.
+                // When it is the only entry, moving it would change nothing, so only its details
+                // are saved before the added event is raised.
                 if (registrationsRepository.GetAll().Count == 1)
                 {
-                    return true;
+                    bool detailsSaved = await vehiclesRepository.Upsert(item);
+
+                    if (detailsSaved)
+                    {
+                        itemAdded.OnNext(item);
+                    }
+
+                    return detailsSaved;
                 }
 
                 await registrationsRepository.Remove(existingRegistration);
