@@ -65,7 +65,7 @@ public partial class QuoteCard : ContentView
 
             // Dictionary enumeration order decides the display order, and ElementAt re-enumerates
             // on each pass.
-            for (var i = 0; i < QuoteOverviewDetails.Count; i++)
+            for (var i = 0; i < (QuoteOverviewDetails?.Count ?? 0); i++)
             {
                 var quoteOverview = QuoteOverviewDetails.ElementAt(i);
 
