@@ -16,7 +16,11 @@ namespace ZenvaRen.Mobile.UIComponents.Cards
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ReminderComponent : BaseContentView
     {
-        public DueDateReminderViewModel DueDateReminderViewModel { get; set; }
+        public DueDateReminderViewModel DueDateReminderViewModel
+        {
+            get => (DueDateReminderViewModel)GetValue(DueDateReminderViewModelProperty);
+            set => SetValue(DueDateReminderViewModelProperty, value);
+        }
         public static readonly BindableProperty DueDateReminderViewModelProperty = BindableProperty.Create(nameof(DueDateReminderViewModel), typeof(DueDateReminderViewModel), typeof(ReminderComponent), default(DueDateReminderViewModel));
         /// <summary>
         /// Tap handler for the card. It is async void because it is an event handler, so any
