@@ -18,7 +18,8 @@ public partial class DateFormQuestion : ComposedFocusableElement
     /// is null, so the error text stays empty until a value is set.
     /// </summary>
     public static readonly BindableProperty ValidatingDateProperty =
-        BindableProperty.Create(nameof(ValidatingDate), typeof(IValidatingValue<DateTime?>), typeof(DateFormQuestion));
+        BindableProperty.Create(nameof(ValidatingDate), typeof(IValidatingValue<DateTime?>), typeof(DateFormQuestion),
+            null, BindingMode.TwoWay);
 
     /// <summary>
     /// TwoWay for the same reason: the picker reports its first focus back through this property.
