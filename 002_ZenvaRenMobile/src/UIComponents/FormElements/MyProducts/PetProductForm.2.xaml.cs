@@ -10,5 +10,9 @@ public partial class PetProductForm : BaseProductForm
     /// </summary>
     public static readonly BindableProperty PetProductViewModelProperty = BindableProperty.Create(nameof(PetProductViewModel), typeof(PetProductViewModel), typeof(PetProductForm), null, BindingMode.OneWay);
 
-    public PetProductViewModel? PetProductViewModel { get; set; }
+    public PetProductViewModel? PetProductViewModel
+    {
+        get => (PetProductViewModel?)GetValue(PetProductViewModelProperty);
+        set => SetValue(PetProductViewModelProperty, value);
+    }
 }
