@@ -51,7 +51,7 @@ public partial class SelectableDatePicker : SelectableForm
         // picker's current date as it is.
         if (propertyName == ValidatingDateProperty.PropertyName)
         {
-            if (ValidatingDate.Value is DateTime datetime)
+            if (ValidatingDate?.Value is DateTime datetime)
             {
                 datePicker.Date = datetime;
             }
