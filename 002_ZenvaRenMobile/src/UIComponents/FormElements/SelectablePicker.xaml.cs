@@ -160,11 +160,11 @@ namespace ZenvaRen.Mobile.UIComponents.FormElements
             // Each new options dictionary replaces the picker items and clears index, value and
             // key together, so no selection from the old options outlives them.
             if (propertyName == OptionsValuesProperty.PropertyName
-                && picker.ItemsSource != OptionsValues.Keys.ToList())
+                && picker.ItemsSource != OptionsValues?.Keys.ToList())
             {
                 // Picker items come from Keys, and Dictionary enumerates Keys and Values in
                 // matching order, so picker index N names the value at Values index N.
-                picker.ItemsSource = OptionsValues.Keys.ToList();
+                picker.ItemsSource = OptionsValues?.Keys.ToList();
                 this.SelectedValue = null;
                 this.SelectedIndex = -1;
                 this.SelectedKey = null;
