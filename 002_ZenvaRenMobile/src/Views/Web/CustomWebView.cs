@@ -27,10 +27,12 @@ namespace ZenvaRen.Mobile.Views.Web
                    h => base.Navigating -= h)
                .Subscribe(e =>
                {
-                    NotifyNavigating(new CustomWebNavigatingEventArgs(
+                    var args = new CustomWebNavigatingEventArgs(
                        WebNavigationEventExtensions.ToCustomWebNavigationEvent(e.EventArgs.NavigationEvent),
                        e.EventArgs.Source,
-                       e.EventArgs.Url));
+                       e.EventArgs.Url);
+                    NotifyNavigating(args);
+                    e.EventArgs.Cancel = args.Cancel;
                }));
 
             disposables.Add(Observable.FromEventPattern<EventHandler<WebNavigatedEventArgs>, WebNavigatedEventArgs>(
