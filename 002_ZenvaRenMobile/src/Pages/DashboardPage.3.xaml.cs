@@ -46,7 +46,7 @@ public partial class DashboardPage : ScrollingPage, IMainTabbedPage
         {
             // Awaiting the tab switch first makes the modal push onto the My Policies page,
             // because CurrentPage is read only after the switch.
-            await App.RootPage?.GoToMyPolicies();
+            await (App.RootPage?.GoToMyPolicies() ?? Task.CompletedTask);
             App.RootPage?.CurrentPage.Navigation.PushModalAsync(new AddNewProductsPage());
         });
     }

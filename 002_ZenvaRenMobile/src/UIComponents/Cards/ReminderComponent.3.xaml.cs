@@ -94,7 +94,7 @@ namespace ZenvaRen.Mobile.UIComponents.Cards
             // to the web page.
             if (DueDateReminderViewModel.Type == DueDateReminderType.QuoteExpiry)
             {
-                await App.RootPage?.TryGetQuote(DueDateReminderViewModel.Value);
+                await (App.RootPage?.TryGetQuote(DueDateReminderViewModel.Value) ?? Task.CompletedTask);
             }
             else
             {

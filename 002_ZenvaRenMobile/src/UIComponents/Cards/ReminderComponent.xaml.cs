@@ -48,7 +48,7 @@ public partial class ReminderComponent : BaseContentView
                 } 
                 else
                 {
-                    await App.RootPage?.GoToMyPolicies(productViewModel);
+                    await (App.RootPage?.GoToMyPolicies(productViewModel) ?? Task.CompletedTask);
                 }
             }));
     }
