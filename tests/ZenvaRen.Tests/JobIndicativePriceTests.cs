@@ -13,7 +13,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// The indicative price tool on the running app (issue 18). Nothing in the app opens it, so each test opens
+/// The indicative price tool on the running app. Nothing in the app opens it, so each test opens
 /// IndicativePriceRequestPage as a modal on the app's window, then uses the phone's commands.
 /// </summary>
 [Collection("Container.Current")]

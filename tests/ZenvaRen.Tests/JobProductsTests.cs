@@ -6,7 +6,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// Issue 15: the dashboard and the user's products, driven as the host drives the app from its start command.
+/// The dashboard and the user's products, driven as the host drives the app from its start command.
 /// </summary>
 [Collection("Container.Current")]
 public class JobProductsTests

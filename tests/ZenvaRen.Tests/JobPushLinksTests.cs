@@ -10,7 +10,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// Issue 22: push messages, links into the app and analytics on the running app, driven as the README's start command
+/// Push messages, links into the app and analytics on the running app, driven as the README's start command
 /// drives them. The car-finance notification's tap is JobIndicativePriceTests'.
 /// </summary>
 [Collection("Container.Current")]

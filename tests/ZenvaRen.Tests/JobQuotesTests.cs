@@ -6,7 +6,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// Issue 16: the signed-in quotes tab, driven as the README's start command drives it.
+/// The signed-in quotes tab, driven as the README's start command drives it.
 /// </summary>
 [Collection("Container.Current")]
 public class JobQuotesTests

@@ -7,7 +7,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// Issue 21: settings, the notification permission, time to update and the rating prompt, typed on the host's screen.
+/// Settings, the notification permission, time to update and the rating prompt, typed on the host's screen.
 /// </summary>
 [Collection("Container.Current")]
 public class JobSettingsTests(ITestOutputHelper output)

@@ -6,7 +6,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// Issue 14: first start through onboarding, sign-in, sign-out and a cancelled sign-in, driven as the README's
+/// First start through onboarding, sign-in, sign-out and a cancelled sign-in, driven as the README's
 /// start command drives them.
 /// </summary>
 [Collection("Container.Current")]

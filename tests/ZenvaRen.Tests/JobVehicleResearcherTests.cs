@@ -7,7 +7,7 @@ using static ZenvaRen.Tests.HostScreen;
 namespace ZenvaRen.Tests;
 
 /// <summary>
-/// Issue 19: the vehicle researcher from the dashboard's tools, as a user takes it on the host's screen.
+/// The vehicle researcher from the dashboard's tools, as a user takes it on the host's screen.
 /// </summary>
 [Collection("Container.Current")]
 public class JobVehicleResearcherTests(ITestOutputHelper output)

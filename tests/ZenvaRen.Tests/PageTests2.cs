@@ -119,7 +119,7 @@ public sealed class PageFixture : IAsyncLifetime
 public class PageTests2(PageFixture fixture) : IClassFixture<PageFixture>
 {
     /// <summary>
-    /// The services of the Android registration (it comes with the Android stand-in issue).
+    /// The services of the Android registration.
     /// </summary>
     private static void Platform(ContainerBuilder builder) => Nothing.Register(builder,
         typeof(IPropertiesDeserializer), typeof(IKeyboardService), typeof(ISecureStorageService), typeof(IAnalyticsProvider),

@@ -25,7 +25,7 @@ using RadioButtonGroup = ZenvaRen.Mobile.UIComponents.FormElements.RadioButtonGr
 
 namespace ZenvaRen.Tests.UIComponents;
 
-/// <summary>The one UI thread MAUI objects live on: a queue drained by one thread (gaps/maui-headless.md §1).</summary>
+/// <summary>The one UI thread MAUI objects live on: a queue drained by one thread.</summary>
 public sealed class UiLoop : SynchronizationContext, IDispatcher, IDispatcherProvider, IDisposable
 {
     private readonly BlockingCollection<Action> queue = new();
