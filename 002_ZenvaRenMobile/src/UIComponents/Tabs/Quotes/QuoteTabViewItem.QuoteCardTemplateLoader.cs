@@ -6,7 +6,7 @@ namespace ZenvaRen.Mobile.UIComponents.Tabs.Quotes
 {
     public partial class QuoteTabViewItem : ContentView
     {
-        private sealed partial class da
+        private sealed partial class QuoteCardTemplateLoader
         {
             internal object LoadDataTemplate()
             {
