@@ -2,22 +2,10 @@ using ZenvaRen.Core.Analytics;
 using ZenvaRen.Core.Extensions;
 using ZenvaRen.Core.ViewModels.VehicleResearcher;
 using ZenvaRen.Mobile.Extensions;
-using Microsoft.Maui.Controls.Xaml;
 using System.Threading;
 using System.Reactive.Linq;
 
 namespace ZenvaRen.Mobile.Pages.VehicleResearcher;
-
-[XamlCompilation(XamlCompilationOptions.Compile)]
-public partial class RunningCostsVehicleResearcherPage : ScrollingPage
-{
-    /// <summary>
-    /// Binding path is resolved against the page's BindingContext at runtime, so a renamed
-    /// view-model property fails silently and leaves the finance selection unbound.
-    /// </summary>
-    private static Binding CreateFinanceSelectedBinding() =>
-        new Binding("VehicleViewModel.RunningCosts.Finance.IsSelected");
-}
 
 public class VehicleHistoryVehicleResearcherBasePage : ScrollingPage
 {
