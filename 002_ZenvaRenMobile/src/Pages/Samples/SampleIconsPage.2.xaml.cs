@@ -1,6 +1,0 @@
-namespace ZenvaRen.Mobile.Pages.Samples;
-
-[XamlCompilation(XamlCompilationOptions.Compile)]
-public partial class SampleIconsPage : ScrollingPage
-{
-}
