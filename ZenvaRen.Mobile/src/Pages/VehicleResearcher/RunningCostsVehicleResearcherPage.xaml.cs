@@ -107,11 +107,7 @@ namespace ZenvaRen.Mobile.Pages.VehicleResearcher
                 .Subscribe(async reg =>
                 {
                     // When RootPage is null, there is no page to request the quote from.
-                    var rootPage = App.RootPage;
-                    if (rootPage != null)
-                    {
-                        await rootPage.TryGetQuote(reg);
-                    }
+                    await (App.RootPage?.TryGetQuote(reg) ?? Task.CompletedTask);
                 }));
 
             // This is shared across all retry callbacks set up in this OnAppearing, and it is not
