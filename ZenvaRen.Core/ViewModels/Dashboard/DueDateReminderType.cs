@@ -81,8 +81,6 @@ public enum DashboardProductState
     /// </summary>
     UrgentRemindersOnly,
 
-    NoProducts,
-
     /// <summary>
     /// Every dated reminder is due soon, so all are shown.
     /// </summary>

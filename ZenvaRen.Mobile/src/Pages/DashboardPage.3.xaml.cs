@@ -64,8 +64,8 @@ public partial class DashboardPage : ScrollingPage, IMainTabbedPage
                 // sends none.
                 var subviews = ViewModel.DashboardProductState switch
                 {
-                    DashboardProductState.NoProducts => TrackingEvents.Dashboard.EventProperties.NoProductsAdded,
-                    DashboardProductState.NoProblemAreas => TrackingEvents.Dashboard.EventProperties.NoDetailsAdded,
+                    DashboardProductState.NoRemindersAdded => TrackingEvents.Dashboard.EventProperties.NoProductsAdded,
+                    DashboardProductState.NoReminderDatesAdded => TrackingEvents.Dashboard.EventProperties.NoDetailsAdded,
                     _ => null,
                 };
 

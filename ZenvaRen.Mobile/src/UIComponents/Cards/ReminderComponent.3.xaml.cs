@@ -55,20 +55,22 @@ namespace ZenvaRen.Mobile.UIComponents.Cards
                         App.RootPage.GoToLoggedInQuotes(PolicyType.Travel, FetchType.Policies);
                         return;
                     case DueDateReminderType.RenewalCar:
-                        App.RootPage.GoToLoggedInQuotes(PolicyType.Home, FetchType.Policies);
+                        App.RootPage.GoToLoggedInQuotes(PolicyType.Car, FetchType.Policies);
                         return;
                     case DueDateReminderType.RenewalPet:
-                        App.RootPage.GoToLoggedInQuotes(PolicyType.Rentals, FetchType.Policies);
+                        App.RootPage.GoToLoggedInQuotes(PolicyType.Pet, FetchType.Policies);
                         return;
                     case DueDateReminderType.RenewalLifeInsurance:
                         App.RootPage.GoToLoggedInQuotes(PolicyType.Health, FetchType.Policies);
                         return;
                     case DueDateReminderType.RenewalTravel:
-                        App.RootPage.GoToLoggedInQuotes(PolicyType.Biz, FetchType.Policies);
+                        App.RootPage.GoToLoggedInQuotes(PolicyType.Travel, FetchType.Policies);
+                        return;
+                    case DueDateReminderType.RenewalHome:
+                        App.RootPage.GoToLoggedInQuotes(PolicyType.Home, FetchType.Policies);
                         return;
                     // These reminder types have no in-app destination for signed-in users and open
                     // the web page instead.
-                    case DueDateReminderType.RenewalHome:
                     case DueDateReminderType.RenewalVan:
                     case DueDateReminderType.RenewalBike:
                     case DueDateReminderType.RenewalBreakdown:
