@@ -52,11 +52,11 @@ public sealed class Screen(UiLoop loop)
         field.SetValue(manager, Activator.CreateInstance(subscription, show, null, null, none));
     }
 
-    /// <summary>The screen once it stops changing (checked every 250 ms) and an opened sign-in browser shows its page; with untilApp, also once the app is shown.</summary>
+    /// <summary>The screen once it stops changing (checked every 250 ms); with untilApp, also once the app is shown.</summary>
     public async Task<string> SettledAsync(bool untilApp = false)
     {
         string last = null;
-        for (int i = 0, same = 0; i < (untilApp ? 120 : 20) && (same < 2 || untilApp && !AppShown || SignInBrowser.Current is { Page: null }); i++)
+        for (int i = 0, same = 0; i < (untilApp ? 120 : 20) && (same < 2 || untilApp && !AppShown); i++)
         {
             await Task.Delay(250);
             var now = await loop.RunAsync(Snapshot);

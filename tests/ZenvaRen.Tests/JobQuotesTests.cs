@@ -17,7 +17,7 @@ public class JobQuotesTests
     {
         var phone = await Phone.StartAsync(folder);
         await phone.Screen.SettledAsync(untilApp: true);
-        var screen = await Tap(phone, await phone.CommandAsync("tab Quotes"), "[button] Sign in");
+        var screen = await Until(phone, await Tap(phone, await phone.CommandAsync("tab Quotes"), "[button] Sign in"), s => s.Contains("== browser"));
         if (email != null)
         {
             await phone.CommandAsync($"type {Element(screen, "[entry username]")} {email}");

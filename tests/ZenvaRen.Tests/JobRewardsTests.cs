@@ -22,6 +22,7 @@ public class JobRewardsTests
         var signedOut = await phone.CommandAsync("tab Rew");
         Assert.Contains("Get a reward every month when you buy through us.", signedOut);
         var browser = await phone.CommandAsync($"tap {Element(signedOut, "[button] Sign in")}");
+        browser = browser.Contains("== browser") ? browser : await phone.CommandAsync("wait 2");
         var list = await phone.CommandAsync($"tap {Element(browser, "[button] Sign in")}");
         // Grouped by vehicle, the group with running rewards first.
         Assert.Matches(@"AB12CDE\n.*Weekly cinema tickets / Active.*\n.*Free hot drink / Active.*\n.*\n.*LM09UVW\n.*Dining discount / Expired", list);

@@ -25,6 +25,7 @@ public class JobStartTests
     private static async Task<string> SignIn(Phone phone)
     {
         var screen = await Tap(phone, await phone.CommandAsync("tab Rewards"), "[button] Sign in");
+        screen = screen.Contains("== browser") ? screen : await phone.CommandAsync("wait 2");
         return await Tap(phone, screen, "[button] Sign in");
     }
 
@@ -113,6 +114,7 @@ public class JobStartTests
         var (phone, _) = await Start(folder);
         await using var _ = phone;
         var screen = await Tap(phone, await phone.CommandAsync("tab Rewards"), "[button] Sign in");
+        screen = screen.Contains("== browser") ? screen : await phone.CommandAsync("wait 2");
         Assert.Contains("== browser", screen);
 
         screen = await phone.CommandAsync("back");
